@@ -352,6 +352,8 @@ namespace DvS
             }
             xml.ListOfLevels = ListOfLevels;
             xml.ListofPaths = ListOfPaths;
+            using (Stream stream = File.Create(System.IO.Path.Combine(AppContext.BaseDirectory, "Content", "LevelsPaths.xml")))
+                new XmlSerializer(typeof(MAINXML), "").Serialize(stream, xml);
         }
 
 

@@ -270,6 +270,27 @@ namespace DvS
         /// </summary>
         public static void AddEnemyEntity(Spawn Origin)
         {
+            // A spawn of a boss's sprite brings in that boss at the spawn's location instead of a
+            // ship on the spawn's path. Excalibur comes as three ships and the watcher that ends
+            // the level once they are worn down.
+            switch (Origin.EnemySprite)
+            {
+                case "TrilaserLanvoro":
+                    Enemies.Add(new BossEnemy_TriLaserLanvoro { Location = Origin.Location });
+                    return;
+                case "OrbyLanvoro":
+                    Enemies.Add(new OrbyLanvoro { Location = Origin.Location });
+                    return;
+                case "ExcaliburLanvoro":
+                    EnemyEntity_ExcaliburWatcher watcher = new EnemyEntity_ExcaliburWatcher();
+                    for (int i = 0; i < 3; i++)
+                    {
+                        watcher.theMcgees.Add(new ExcaliburLanvoro(Origin.Location) { Location = Origin.Location });
+                        Enemies.Add(watcher.theMcgees[i]);
+                    }
+                    Enemies.Add(watcher);
+                    return;
+            }
             EnemyEntity e = new EnemyEntity(Origin);
             Enemies.Add(e);
         }

@@ -75,7 +75,7 @@ namespace DvS
             graphics = new GraphicsDeviceManager(this);
             Content.RootDirectory = "Content";
             GameManager._Graphics = graphics;
-            GameManager._Graphics.PreferMultiSampling = true;
+            GameManager._Graphics.PreferMultiSampling = false; // no multisampled GL visual under Xvfb: the device could not be created
             GameManager._Graphics.IsFullScreen = false;
             GameManager._Graphics.PreferredBackBufferHeight = 720;
             GameManager._Graphics.PreferredBackBufferWidth = 1280;
@@ -198,7 +198,7 @@ namespace DvS
             debugFont = Content.Load<SpriteFont>("DebugFont");
             // Shadows are black at alpha 40 of 255, which is about 16% opacity.
             shadowAlpha = 40;
-            shadowColor = new Color(0, 0, 0, shadowAlpha);
+            shadowColor = new Color(0, 0, 0, (int)shadowAlpha);
             SpriteBatch_Particles = new SpriteBatch(graphics.GraphicsDevice);
 
             //Load the video and the VideoPlayer

@@ -1674,6 +1674,11 @@ namespace DvS
             // Keyboard and menus update in every state, so the pause menu and the editor menu
             // still take input during play.
             _Keyboard.Update();
+            if (_Keyboard.KeyPress(Keys.F12) && _Menus["First"].Active)
+            {
+                _Menus["First"].Deactivate();
+                _Menus["Main"].Enable();
+            }
 
             foreach (Menu m in _Menus.Values)
                 m.Update(gameTime);

@@ -9,7 +9,6 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 
-using dvsFramework;
 #endregion
 
 namespace DvS
@@ -363,7 +362,7 @@ namespace DvS
                         }
 
                         //slide players up until off bottom.
-                        foreach (Player a in EntityManager.PlayerAvatars)
+                        foreach (Entity a in EntityManager.PlayerAvatars)
                         {
                             // Y decreases, so avatars rise at 400 px/s.
                             a.Location.Y -= 400 * (float)gameTime.ElapsedGameTime.TotalSeconds;

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
-using DragonsVsSpaceships;
 namespace DvS
 {
     /// <summary>

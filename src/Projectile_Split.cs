@@ -1,5 +1,4 @@
 using Microsoft.Xna.Framework;
-using DragonsVsSpaceships;
 namespace DvS
 {
     public class Projectile_Split : ProjectileEntity

@@ -1,0 +1,12 @@
+namespace DvS
+{
+    /// <summary>
+    /// Where a menu theme places the text on its buttons.
+    /// </summary>
+    public enum Justification
+    {
+        Left,
+        Center,
+        Right
+    }
+}
