@@ -1424,6 +1424,8 @@ namespace DvS
             _Menus["Continue"].Deactivate();
 
             EntityManager.pause = false;
+            // As in Continue: the Start press that began play must not also pause it.
+            PausedTimer = 1;
                 // count was just reset to 0, so play starts at Levels[0], which is level index 2.
                 LevelManager.StartInProgress(LevelManager.Levels[Levels[count]], g);
 
