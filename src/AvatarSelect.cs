@@ -66,7 +66,7 @@ namespace DvS
                 case 0:
                     assignedPlayerNumber = playerIndex;
                     Index = PlayerIndex.One;
-                    Icon.gotoAnim("Dragon", false);
+                    Icon.gotoAnim("Dragon1", false);
                     GamerName = GameManager.Players[0].controller.GamerName();
                     break;
                 case 1:

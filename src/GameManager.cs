@@ -711,7 +711,7 @@ namespace DvS
 
             //character check
             _Sprites.Add("CharacterIcons", new Sprite("UI\\CharacterIcons", 136, 136));
-            _Sprites["CharacterIcons"].addSet("Dragon", 0, 0, false, "", true);
+            _Sprites["CharacterIcons"].addSet("Dragon1", 0, 0, false, "", true);
             _Sprites["CharacterIcons"].addSet("Dragon2", 1, 1, false, "", true);
             _Sprites["CharacterIcons"].addSet("Dragon3", 3, 3, false, "", true);
             _Sprites["CharacterIcons"].addSet("Dragon4", 2, 2, false, "", true);
