@@ -108,6 +108,7 @@ namespace DvS
                 GameManager._audio.PlaySound("Dead_Dragon", 1.0f);
                 IsInvincible = true;
                 Hello = true;
+                GracePeriod = 5000;
                 lives--;
                 // The active weapon is keyed by the two selected breath flags combined with OR.
                 BreathType breath = SelectedBreaths[0] | SelectedBreaths[1];
