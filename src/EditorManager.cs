@@ -429,7 +429,7 @@ namespace DvS
             SelectedLevel++;
             selectedParralax = -1;
             SelectedSpawn = -1;
-            selectedMusic = -1;
+            selectedMusic = 0;
             if (SelectedLevel >= Levels.Count)
             {
                 SelectedLevel = 0;
@@ -447,7 +447,7 @@ namespace DvS
             SelectedLevel--;
             selectedParralax = -1;
             SelectedSpawn = -1;
-            selectedMusic = -1;
+            selectedMusic = 0;
             if (SelectedLevel < 0)
             {
                 SelectedLevel = Levels.Count - 1;
