@@ -575,7 +575,11 @@ namespace DvS
         {
             Levels.Add(new Level());
             SelectedLevel = Levels.Count - 1;
+            selectedParralax = -1;
+            SelectedSpawn = -1;
+            selectedMusic = 0;
             GameManager._Menus["Editor"].UpdateControlText("CurrentLevel", SelectedLevel.ToString());
+            GameManager._Menus["Editor"].UpdateControlText("LevelName", Levels[SelectedLevel].LevelID.ToString());
         }
 
         /// <summary>
