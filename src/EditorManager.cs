@@ -2671,12 +2671,6 @@ namespace DvS
                                             Levels[SelectedLevel].ParralaxBackground.Add(new Parralax(CopiedParralax[i]));
                                             Levels[SelectedLevel].ParralaxBackground[Levels[SelectedLevel].ParralaxBackground.Count - 1].startTime = time;
                                         }
-                                        foreach (Parralax par in CopiedParralax)
-                                        {
-                                            float time = par.startTime + millisecondsElapsed;
-                                            Levels[SelectedLevel].ParralaxBackground.Add(new Parralax(par));
-                                            Levels[SelectedLevel].ParralaxBackground[Levels[SelectedLevel].ParralaxBackground.Count - 1].startTime = time;
-                                        }
 
                                     }
                                     if (clipSpawn)
