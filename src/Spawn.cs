@@ -165,6 +165,7 @@ namespace DvS
             this.depth = spawn.depth;
 
             this.forceInvulnerable = spawn.forceInvulnerable;
+            this.forceCollidable = spawn.forceCollidable;
 
             this.EnemySprite = spawn.EnemySprite;
 
