@@ -2990,13 +2990,6 @@ namespace DvS
                 Levels[SelectedLevel].Spawns[i].isSpawning = false;
                 Levels[SelectedLevel].Spawns[i].JumpToTime(millisecondsElapsed);
             }
-            foreach (Spawn spwn in Levels[SelectedLevel].Spawns)
-            {
-                spwn.Spawned = 0;
-                spwn.sinceLastSpawn = spwn.spawnRate;
-                spwn.isSpawning = false;
-                spwn.JumpToTime(millisecondsElapsed);
-            }
             foreach (Parralax par in Levels[SelectedLevel].ParralaxBackground)
             {
                 par.JumpToTime(millisecondsElapsed);
