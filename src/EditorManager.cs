@@ -429,7 +429,7 @@ namespace DvS
             SelectedLevel++;
             selectedParralax = -1;
             SelectedSpawn = -1;
-            selectedMusic = -1;
+            selectedMusic = 0;
             if (SelectedLevel >= Levels.Count)
             {
                 SelectedLevel = 0;
@@ -447,7 +447,7 @@ namespace DvS
             SelectedLevel--;
             selectedParralax = -1;
             SelectedSpawn = -1;
-            selectedMusic = -1;
+            selectedMusic = 0;
             if (SelectedLevel < 0)
             {
                 SelectedLevel = Levels.Count - 1;
@@ -575,7 +575,11 @@ namespace DvS
         {
             Levels.Add(new Level());
             SelectedLevel = Levels.Count - 1;
+            selectedParralax = -1;
+            SelectedSpawn = -1;
+            selectedMusic = 0;
             GameManager._Menus["Editor"].UpdateControlText("CurrentLevel", SelectedLevel.ToString());
+            GameManager._Menus["Editor"].UpdateControlText("LevelName", Levels[SelectedLevel].LevelID.ToString());
         }
 
         /// <summary>
@@ -2667,12 +2671,6 @@ namespace DvS
                                             Levels[SelectedLevel].ParralaxBackground.Add(new Parralax(CopiedParralax[i]));
                                             Levels[SelectedLevel].ParralaxBackground[Levels[SelectedLevel].ParralaxBackground.Count - 1].startTime = time;
                                         }
-                                        foreach (Parralax par in CopiedParralax)
-                                        {
-                                            float time = par.startTime + millisecondsElapsed;
-                                            Levels[SelectedLevel].ParralaxBackground.Add(new Parralax(par));
-                                            Levels[SelectedLevel].ParralaxBackground[Levels[SelectedLevel].ParralaxBackground.Count - 1].startTime = time;
-                                        }
 
                                     }
                                     if (clipSpawn)
@@ -2991,13 +2989,6 @@ namespace DvS
                 Levels[SelectedLevel].Spawns[i].sinceLastSpawn = Levels[SelectedLevel].Spawns[i].spawnRate;
                 Levels[SelectedLevel].Spawns[i].isSpawning = false;
                 Levels[SelectedLevel].Spawns[i].JumpToTime(millisecondsElapsed);
-            }
-            foreach (Spawn spwn in Levels[SelectedLevel].Spawns)
-            {
-                spwn.Spawned = 0;
-                spwn.sinceLastSpawn = spwn.spawnRate;
-                spwn.isSpawning = false;
-                spwn.JumpToTime(millisecondsElapsed);
             }
             foreach (Parralax par in Levels[SelectedLevel].ParralaxBackground)
             {
