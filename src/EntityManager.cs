@@ -103,12 +103,10 @@ namespace DvS
 
                 else if (ToRemove[i]is ProjectileEntity)
                 {
-                    // A projectile without an owner is treated as an enemy shot. If it is not an
-                    // EnemyProjectileEntity the cast gives null, and List.Remove(null) removes
-                    // nothing.
+                    // A projectile without an owner is treated as an enemy shot.
                     if ((ToRemove[i] as ProjectileEntity).Owner == null)
                     {
-                        EnemyProjectiles.Remove((ToRemove[i] as EnemyProjectileEntity));
+                        EnemyProjectiles.Remove(ToRemove[i]);
                     }
                     else
                     {
