@@ -28,14 +28,14 @@ namespace DvS
         /// <summary>
         /// Angle in radians, from -Pi to Pi, of the line from a to b. flipY treats b - a as a
         /// Y-up vector (a thumb stick), so pushing a stick up gives -Pi/2, the same as moving up
-        /// the screen.
+        /// the screen, and straight left gives Pi (Player's Left wedge), not -Pi.
         /// </summary>
         public static float angle(Vector2 a, Vector2 b, bool flipY = false)
         {
             float y = b.Y - a.Y;
             if (flipY)
             {
-                y = -y;
+                y = a.Y - b.Y;
             }
             return (float)Math.Atan2(y, b.X - a.X);
         }
