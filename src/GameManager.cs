@@ -1223,8 +1223,8 @@ namespace DvS
             LevelManager.inProgressLevel = null;
             _audio.StopSong();
 
-            // EndLevel clears enemies, projectiles and items but not player avatars. It then
-            // records this run's scores before the menus change.
+            // EndLevel clears enemies, projectiles and items; the next level keeps the player
+            // avatars. It then records this run's scores before the menus change.
             SaveHighScore = true;
             mainHS = false;
 
@@ -1243,9 +1243,11 @@ namespace DvS
             }
 
             // lnCount 2 is the last entry in LevelNames, so after it the game returns to the main
-            // menu instead of the level-end screen.
+            // menu instead of the level-end screen, and the avatars go, as the next game makes its
+            // own.
             if (lnCount == 2)
             {
+                endGame();
                 LoadMenu();
             }
             else
