@@ -1390,6 +1390,8 @@ namespace DvS
             lnCount = 0;
             count = 0;
             SongIsPlayingTheme = false;
+            // As in Next: the last game's final score table, left up on the main menu, goes.
+            ShowHighScoresText = false;
 
             //reset avatars
             AvatarSelect.ActiveAvatars = 0;
