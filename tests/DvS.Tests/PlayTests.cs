@@ -95,7 +95,7 @@ namespace DvS.Tests
         }
 
         [Fact]
-        public void LevelEndSavesTheTableAndGoesOnUntilTheThirdReturnsToTheMainMenu()
+        public void LevelEndSavesTheTableAndGoesOnUntilTheThirdReturnsToTheMainMenuForANewGame()
         {
             string saves = Path.Combine(Path.GetTempPath(), "dvs-play-" + Guid.NewGuid().ToString("N"));
             string dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
@@ -123,7 +123,11 @@ namespace DvS.Tests
                 GameManager.EndLevel();
                 Assert.True(GameManager._Menus["First"].Active);
                 Assert.False(GameManager._Menus["LevelEnd"].Active);
-                Assert.Empty(EntityManager.PlayerAvatars);
+
+                // The next game has only its own dragon, and no old score table over its play.
+                StartPlay(0);
+                Assert.Single(EntityManager.PlayerAvatars);
+                Assert.False(GameManager.ShowHighScoresText);
             }
             finally
             {
