@@ -162,6 +162,8 @@ namespace DvS
                 }
                 Location = Destination;
                 Speed = 0;
+                // Only a ship holding its spot can be hit; it is invulnerable while it moves.
+                Invulnerable = false;
             }
         }
     }

@@ -177,8 +177,6 @@ namespace DvS
                         {
                             p.IsInvincible = false;
                             p.Hello = false;
-                            // Ready for the next hit now, as one can land later this frame.
-                            p.GracePeriod = 5000;
                         }
                         if (p.Avatar != null)
                         {

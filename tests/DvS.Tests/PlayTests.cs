@@ -41,6 +41,7 @@ namespace DvS.Tests
 
         private static void StartPlay(params int[] players)
         {
+            GameManager.InitGame();
             // A menu frame reads the pads first, as the select screen does; a pad not yet read
             // counts as unplugged, which pauses play.
             GameManager.Update(Frame);
