@@ -115,6 +115,7 @@ namespace DvS
                     selectedAvatar = player.ID;
                     player.SelectedDragon = Avatars[selectedAvatar];
                     ActiveAvatars++;
+                    GameManager.SelectionMade();
                     Active = true;
 
                 }
@@ -167,6 +168,7 @@ namespace DvS
                         {
                             Active = false;
                             ActiveAvatars--;
+                            GameManager.SelectionMade();
                             player.Active = false;
                             assignedPlayerNumber = -1;
                         }

@@ -461,7 +461,7 @@ namespace DvS
                 || Controller.GenericButtonPress(Buttons.Start) != -1;
         }
 
-        private void DoInput()
+        private void DoInput(MenuControl before)
         {
             bool up = Pressed(Keys.Up, ThumbStickDirection.Up, Buttons.DPadUp);
             bool down = Pressed(Keys.Down, ThumbStickDirection.Down, Buttons.DPadDown);
@@ -495,14 +495,14 @@ namespace DvS
             if (control != null)
                 control.doInput();
 
-            if (ActivatePressed())
+            if (ActivatePressed() && control == before)
                 ActivateNow();
         }
         #endregion
 
         /// <summary>
-        /// For an active menu: moves its zip, fades and expand on a frame, then takes input if it
-        /// is selected (and already was last frame), then updates its controls.
+        /// For an active menu: moves its zip, fades and expand on a frame, updates its controls,
+        /// then takes input if it is selected (and already was last frame).
         /// </summary>
         public override void Update(GameTime gameTime)
         {
@@ -512,16 +512,16 @@ namespace DvS
                 UpdateFades();
                 UpdateExpand();
 
-                if (Active && selected && focusedLastFrame)
-                    DoInput();
+                // A press activates only what was selectable before the controls took it, so a
+                // player confirming in a character slot does not also start the game, and one
+                // joining (which disables Start Game again) does not start it either.
+                bool takesInput = selected && focusedLastFrame;
+                MenuControl before = Current;
+                foreach (MenuControl control in controls)
+                    control.Update(gameTime);
 
-                // Input may have closed the menu; its controls then wait, so that for example a
-                // character slot does not take the same press.
-                if (Active)
-                {
-                    foreach (MenuControl control in controls)
-                        control.Update(gameTime);
-                }
+                if (Active && takesInput)
+                    DoInput(before);
             }
             focusedLastFrame = Active && selected;
         }
