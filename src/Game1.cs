@@ -75,7 +75,8 @@ namespace DvS
             graphics = new GraphicsDeviceManager(this);
             Content.RootDirectory = "Content";
             GameManager._Graphics = graphics;
-            GameManager._Graphics.PreferMultiSampling = false; // no multisampled GL visual under Xvfb: the device could not be created
+            // Off: with no multisampled GL visual (as under Xvfb) the graphics device cannot be created.
+            GameManager._Graphics.PreferMultiSampling = false;
             GameManager._Graphics.IsFullScreen = false;
             GameManager._Graphics.PreferredBackBufferHeight = 720;
             GameManager._Graphics.PreferredBackBufferWidth = 1280;
