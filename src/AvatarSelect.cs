@@ -28,6 +28,8 @@ namespace DvS
         static bool windowsflip = false;
         public static int ActiveAvatars = 0;
         public static int SelectionsComplete = 0;
+        /// <summary>Every slot made, so a player's slot can be looked up.</summary>
+        public static List<AvatarSelect> Slots = new List<AvatarSelect>();
 
         /// <summary>
         /// Must run before any slot updates or draws, since Avatars and Selector are static and
@@ -54,6 +56,7 @@ namespace DvS
             PlayerText = new AnimationFlyWeight("PlayerTextArea");
             SelectorMedallion = new AnimationFlyWeight("SelecterMedallion");
             PlayerText.gotoAnim("Blue", false);
+            Slots.Add(this);
         }
 
         /// <summary>

@@ -1134,10 +1134,11 @@ namespace DvS
                                 Paths[workingPath].path.RemoveAt(workingNode);
                             }
                             // A path left with one node is deleted, since a single node cannot be
-                            // flown.
+                            // flown; the working path stays on a path that still exists.
                             if ((workingPath != -1) && (Paths[workingPath].path.Count == 1))
                             {
                                 Paths.RemoveAt(workingPath);
+                                workingPath = Math.Min(workingPath, Paths.Count - 1);
                             }
                             workingNode = -1;
                         }
@@ -1451,6 +1452,7 @@ namespace DvS
                             if ((workingPath != -1) && (Paths[workingPath].path.Count == 1))
                             {
                                 Paths.RemoveAt(workingPath);
+                                workingPath = Math.Min(workingPath, Paths.Count - 1);
                             }
                             workingNode = -1;
 

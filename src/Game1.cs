@@ -248,9 +248,8 @@ namespace DvS
                     saveDevice.SaveAsync("DragonsVsSpaceships", "HighScores.xml", stream =>{
                         HIGHSCORES SaveHighScores = new HIGHSCORES();
                         List<HIGHSCORE> Scores = new List<HIGHSCORE>();
-                        // Exactly the first ten entries are copied, so _ListOfHighScores must hold
-                        // at least ten items whenever a save is requested.
-                        for (int i = 0; i != 10; i++){
+                        // Every entry is copied, so each level's page keeps its rows when read back.
+                        for (int i = 0; i != GameManager._ListOfHighScores.Count; i++){
                             HIGHSCORE tempScore = new HIGHSCORE();
                             tempScore.GamerTag = GameManager._ListOfHighScores[i].GamerTag;
                             tempScore.LevelName = GameManager._ListOfHighScores[i].LevelName;
@@ -263,16 +262,15 @@ namespace DvS
                     });
                 }
             }
-            // Loading runs only while no list is held yet, so a loaded table is never replaced by
-            // a later read from storage.
-            if (GameManager.LoadHighScore == true && GameManager._ListOfHighScores == null){
+            // The saved table is read once, at start, in place of the shipped one.
+            if (GameManager.LoadHighScore == true){
+                GameManager.LoadHighScore = false;
                 saveDevice.LoadAsync("DragonsVsSpaceships", "HighScores.xml", stream =>{
                     List<HighScores> loadlist = new List<HighScores>();
                     HIGHSCORES LoadHighScores = new HIGHSCORES();
                     XmlSerializer serializer = new XmlSerializer(typeof(HIGHSCORES), "");
                     StreamReader read = new StreamReader(stream);
-                    // Files under 50 bytes are not deserialized. LoadHighScore then stays true and
-                    // the list stays null, so the next Update asks for the file again.
+                    // Files under 50 bytes are not deserialized, and the shipped table stays.
                     if (stream.Length >= 50){
 
                         LoadHighScores = (HIGHSCORES)serializer.Deserialize(read);
@@ -286,7 +284,6 @@ namespace DvS
                             loadlist.Add(tempscore);
                         }
                         GameManager._ListOfHighScores = loadlist;
-                        GameManager.LoadHighScore = false;
                     }
                 });
             }

@@ -1127,9 +1127,9 @@ namespace DvS
 
         public static void SelectionMade()
         {
-            // Start Game is enabled only when every active avatar has finished its selection. The
-            // "press start" prompt fades in and out in step with it.
-            if( AvatarSelect.ActiveAvatars == AvatarSelect.SelectionsComplete)
+            // Start Game is enabled only when someone has joined and every active avatar has
+            // finished its selection. The "press start" prompt fades in and out in step with it.
+            if( AvatarSelect.ActiveAvatars == AvatarSelect.SelectionsComplete && AvatarSelect.ActiveAvatars > 0)
             {
                 _Menus["Select"].SetControlDisable("Start Game", false);
                 _Menus["Select"].SetControlFadeProperties("PressStart",1, .01f, 1, false, true, true);
@@ -1215,6 +1215,7 @@ namespace DvS
         {
             EntityManager.Enemies.Clear();
             EntityManager.Projectiles.Clear();
+            EntityManager.EnemyProjectiles.Clear();
             EntityManager.Items.Clear();
 
             // Clears Active Character and All Level information
@@ -1223,8 +1224,8 @@ namespace DvS
             LevelManager.inProgressLevel = null;
             _audio.StopSong();
 
-            // EndLevel clears enemies, projectiles and items; the next level keeps the player
-            // avatars. It then records this run's scores before the menus change.
+            // EndLevel clears enemies, both kinds of projectiles and items; the next level keeps
+            // the player avatars. It then records this run's scores before the menus change.
             SaveHighScore = true;
             mainHS = false;
 
@@ -1358,6 +1359,9 @@ namespace DvS
         {
             // This asks for sign-in for up to two gamers before the character select opens.
             Guide.ShowSignIn(2, false);
+            // A player left Active by a test play from the editor holds no slot and may join one.
+            foreach (Player p in Players)
+                p.Active &= AvatarSelect.Slots.Exists(s => s.assignedPlayerNumber == p.ID);
 
             _audio.PlaySound("Menu", 1f);
 
@@ -1484,6 +1488,7 @@ namespace DvS
             _Menus["Continue"].Enable();
             EntityManager.Enemies.Clear();
             EntityManager.Projectiles.Clear();
+            EntityManager.EnemyProjectiles.Clear();
             EntityManager.Items.Clear();
             EntityManager.PlayerAvatars.Clear();
             State = GameState.InMenu;
@@ -1500,6 +1505,12 @@ namespace DvS
             EntityManager.AddPlayer("Dragon1", 0);
 
             Players[0].GiveAvatar(EntityManager.PlayerAvatars[EntityManager.PlayerAvatars.Count - 1]);
+            // Player one plays it with a new game's lives, and the press that started it must
+            // not also pause it.
+            Players[0].Active = true;
+            Players[0].isDead = false;
+            Players[0].lives = 9;
+            PausedTimer = 1;
 
             EntityManager.pause = false;
             LevelManager.StartInProgress(level, time);
@@ -1620,8 +1631,7 @@ namespace DvS
                              
                     }
                     
-                    // When every active player is out of lives the level end begins. With no
-                    // active players both counts are zero, so this still fires.
+                    // When every active player is out of lives the level end begins.
                     if(lifeLess == playerCt)
                     {
                         GotoContinue();

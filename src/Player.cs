@@ -156,6 +156,12 @@ namespace DvS
         }
         public void UpdateDead(GameTime gameTime)
         {
+            // A player who is out reads its own controller; holding X takes a teammate's life.
+            controller.Update(gameTime);
+            if (GameManager.Paused == false && controller.ButtonDown(Buttons.X))
+            {
+                StealLives();
+            }
         }
         public void Update(GameTime gameTime)//Everythign else
         {
@@ -166,9 +172,8 @@ namespace DvS
             }
             if (GameManager.Paused == false)
             {
-                // Every player runs this loop, so with two players each grace timer drops twice
-                // per frame.
-                foreach (Player p in GameManager.Players)
+                // Each player counts down only its own grace, once per frame.
+                Player p = this;
                 {
                     if (p.IsInvincible == true && p.IsAFireTorrent == false && p.Active == true)
                     {

@@ -2,7 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Diagnostics;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Threading;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
@@ -192,6 +195,46 @@ namespace DvS.Tests
             LevelManager.Paths.Remove(path);
         }
 
+        [DllImport("libSDL2-2.0.so.0")]
+        private static extern void SDL_PumpEvents();
+
+        /// <summary>
+        /// One editor frame with this mouse button held down on the display, and one with it let
+        /// go. The game reads the pointer from the display once SDL has taken in its events.
+        /// </summary>
+        private static void Click(int button)
+        {
+            foreach (string step in new[] { "mousemove 640 360 mousemove_relative 1 0 mousedown ", "mouseup " })
+            {
+                Process.Start("xdotool", step + button).WaitForExit();
+                Thread.Sleep(50);
+                SDL_PumpEvents();
+                Press();
+            }
+        }
+
+        [Fact]
+        public void NewPathCancelledByARightClickLeavesTheOtherPathsToEdit()
+        {
+            Press(Keys.F11);
+            int paths = LevelManager.Paths.Count;
+            int flown = LevelManager.Paths.Count(p => p.path.Count > 1);
+            Press(Keys.OemPlus);
+            // A click starts the new path with two nodes, the second held; a right click drops
+            // that node, and the path with the one left.
+            Click(1);
+            Assert.Equal(2, LevelManager.Paths[paths].path.Count);
+            Click(3);
+            Assert.Equal(paths, LevelManager.Paths.Count);
+
+            // Naming, a new path and the level editor then work on the paths still there.
+            Press(Keys.Q);
+            Press(Keys.Enter);
+            Press(Keys.OemPlus);
+            Press(Keys.F12);
+            Assert.Equal(flown, LevelManager.Paths.Count);
+        }
+
         [Fact]
         public void SpawnAddedSetAndMovedByCutAndPaste()
         {
@@ -338,6 +381,8 @@ namespace DvS.Tests
             Clock = 4000;
             Press(Keys.OemPlus);
             byte[] shipped = File.ReadAllBytes(SavedFile);
+            // As a lost game leaves player one.
+            GameManager.Players[0].lives = 0;
             try
             {
                 Press(Keys.F9);
@@ -351,6 +396,14 @@ namespace DvS.Tests
             Assert.Equal(GameState.InPlay, GameManager.State);
             Assert.Equal(4000, LevelManager.levelTime.TotalMilliseconds);
             Assert.Single(LevelManager.inProgressLevel.Spawns);
+
+            // Player one plays on: no fade to Continue.
+            GameManager.Update(Frame);
+            Assert.False(LevelManager.InitiateBlankOut);
+            // Back on character select, player one holds no slot and is free to join one.
+            GameManager.PlayerSelect();
+            GameManager._Menus["Select"].Deactivate();
+            Assert.False(GameManager.Players[0].Active);
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -14,6 +15,8 @@ namespace DvS.Tests
 
         public GameFixture()
         {
+            // The saved score table is read at start from here; an empty folder keeps the shipped one.
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory("dvs-data").FullName);
             Game = new Game1();
             Game.RunOneFrame();
         }

@@ -1,9 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace DvS.Tests
@@ -72,12 +75,15 @@ namespace DvS.Tests
             EnemyEntity enemy = new EnemyEntity();
             EntityManager.Enemies.Add(enemy);
 
-            // The enemy stays on the dragon, so it is touching it again when the grace runs out.
+            // The enemy stays on the dragon, so it is touching it again when the grace runs out,
+            // counted once a frame: the fall, then five and a half seconds.
             Steps(40, () => enemy.Location = player.Avatar.Location);
             Assert.Equal(8, player.lives);
             Assert.Equal(600f, player.Avatar.Location.X);
 
-            Steps(260, () => enemy.Location = player.Avatar.Location);
+            Steps(320, () => enemy.Location = player.Avatar.Location);
+            Assert.Equal(8, player.lives);
+            Steps(40, () => enemy.Location = player.Avatar.Location);
             Assert.Equal(7, player.lives);
         }
 
@@ -112,12 +118,23 @@ namespace DvS.Tests
                 Assert.Equal("DragonSpaceOpera", LevelManager.Levels[LevelManager.currentLevel].LevelID);
 
                 GameManager.Players[0].IncreaseScore(37);
+                EntityManager.AddEnemyProjectileEntity(new Projectile_EnemyHarpoon(Vector2.Zero, 0));
                 GameManager.EndLevel();
+                Assert.Empty(EntityManager.EnemyProjectiles);
                 Assert.Contains(GameManager._ListOfHighScores, h => h.GamerTag == "Anonymous" && h.Score == 37 && h.LevelName == "Dragon Space Opera");
-                // Game1's update starts the save of the first ten rows through the save device.
+                // Game1's update starts the save of every row through the save device.
                 fixture.Frames(1);
                 HIGHSCORES saved = ReadWhenWritten(Path.Combine(saves, "DragonsVsSpaceships", "HighScores.xml"));
-                Assert.Equal(GameManager._ListOfHighScores.Take(10).Select(h => h.Score), saved.ListHighScores.Select(h => h.Score));
+                Assert.Equal(GameManager._ListOfHighScores.Select(h => h.Score), saved.ListHighScores.Select(h => h.Score));
+
+                // The next start reads the saved table in place of the shipped one.
+                List<HighScores> table = GameManager._ListOfHighScores;
+                GameManager._ListOfHighScores = new List<HighScores>();
+                GameManager.LoadHighScore = true;
+                fixture.Frames(1);
+                for (int i = 0; i < 50 && GameManager._ListOfHighScores.Count == 0; i++)
+                    Thread.Sleep(100);
+                Assert.Equal(table.Select(h => h.LevelName + h.Score).OrderBy(h => h), GameManager._ListOfHighScores.Select(h => h.LevelName + h.Score).OrderBy(h => h));
 
                 GameManager._Menus["LevelEnd"].ActivateNow();
                 Assert.Equal("Mothership", LevelManager.Levels[LevelManager.currentLevel].LevelID);
@@ -155,6 +172,32 @@ namespace DvS.Tests
                     Thread.Sleep(100);
                 }
             }
+        }
+
+        [Fact]
+        public void APlayerWhoIsOutHoldsXToTakeATeammatesLifeAndFliesAgain()
+        {
+            StartPlay(0, 1);
+            Player second = GameManager.Players[1];
+            second.lives = 0;
+            second.isDead = true;
+            second.Avatar.isDead = true;
+
+            // Player two's X is F on the keyboard the pads are read from (MonoGame's own key list).
+            List<Keys> keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            keys.Add(Keys.F);
+            try
+            {
+                Steps(1, () => { });
+            }
+            finally
+            {
+                keys.Remove(Keys.F);
+            }
+
+            Assert.Equal(8, GameManager.Players[0].lives);
+            Assert.Equal(1, second.lives);
+            Assert.False(second.isDead || second.Avatar.isDead);
         }
 
         [Fact]

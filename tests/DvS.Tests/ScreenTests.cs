@@ -205,6 +205,13 @@ namespace DvS.Tests
             FramesUntil(() => select.Position == Vector2.Zero, 60);
             Assert.True(select.Active && select.Position == Vector2.Zero);
 
+            // A player who joined and left again leaves Start Game as it was: disabled.
+            AvatarSelect.ActiveAvatars = 0;
+            AvatarSelect.SelectionsComplete = 0;
+            GameManager.SelectionMade();
+            select.ActivateNow();
+            Assert.Equal(GameState.InMenu, GameManager.State);
+
             // Player one joins with A and picks a dragon: what the slot does.
             GameManager.Players[0].Active = true;
             GameManager.Players[0].SelectedDragon = "Dragon1";
@@ -277,7 +284,10 @@ namespace DvS.Tests
             Assert.Equal("Dragonia", LevelManager.Levels[LevelManager.currentLevel].LevelID);
             Assert.Equal(9, player.lives);
 
+            // The Continue screen takes the enemies' shots away with the enemies.
+            EntityManager.AddEnemyProjectileEntity(new Projectile_EnemyHarpoon(Vector2.Zero, 0));
             GameManager.ActivateContinueMenu();
+            Assert.Empty(EntityManager.EnemyProjectiles);
             Choose(continueMenu, new Vector2(-580, 390));
             continueMenu.ActivateNow();
             Assert.False(continueMenu.Active);
