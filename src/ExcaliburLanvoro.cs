@@ -162,7 +162,8 @@ namespace DvS
                 }
                 Location = Destination;
                 Speed = 0;
-                // Only a ship holding its spot can be hit; it is invulnerable while it moves.
+                // Holding its spot clears the invulnerability the ship enters with and that each
+                // hit leaves, so a ship at its spot takes hit after hit.
                 Invulnerable = false;
             }
         }

@@ -92,6 +92,52 @@ namespace DvS.Tests
         }
 
         [Fact]
+        public void OrbyLanvoroCanBeHitOnceItsEscortsAreShotDownAndItsDeathEndsTheLevel()
+        {
+            GameTime frame = Seconds(0.016);
+            Player player = GameManager.Players[0];
+            GameManager.State = GameState.InPlay;
+            // Dragon Space Opera, the second level, ends on the level-end screen.
+            GameManager.lnCount = 1;
+            LevelManager.inProgressLevel = new Level(LevelManager.Levels[4]);
+            Spawn bossSpawn = new Spawn(LevelManager.Levels[1].Spawns[0]);
+            bossSpawn.StartSpawning();
+            bossSpawn.Update(Seconds(bossSpawn.spawnRate));
+            // Brings the escorts, queued by Orby's constructor, into the enemy list.
+            EntityManager.Update(frame);
+            EnemyEntity orby = EntityManager.Enemies.Single(e => e.GetType().Name == "OrbyLanvoro");
+            List<EnemyEntity> escorts = EntityManager.Enemies.Where(e => e != orby).ToList();
+            Assert.Equal(50, escorts.Count);
+
+            // While the escorts fly, a shot on Orby is soaked; each escort goes down to its shots.
+            orby.OnHit(1, player, frame);
+            foreach (EnemyEntity escort in escorts)
+            {
+                escort.OnHit(escort.health, player, frame);
+            }
+            for (int i = 0; i < 1000 && orby.Invulnerable; i++)
+            {
+                EntityManager.Update(frame);
+            }
+            Assert.Equal(80, orby.health);
+            Assert.DoesNotContain(EntityManager.Enemies, e => e.ID == 4000);
+            Assert.False(orby.Invulnerable);
+
+            orby.OnHit(orby.health - 25, player, frame);
+            for (int i = 0; i < 10 && LevelManager.inProgressLevel != null; i++)
+            {
+                EntityManager.Update(Seconds(1));
+            }
+
+            Assert.Null(LevelManager.inProgressLevel);
+            Assert.True(GameManager._Menus["LevelEnd"].Active);
+            GameManager._Menus["LevelEnd"].Deactivate();
+            GameManager.SaveHighScore = false;
+            GameManager.lnCount = 0;
+            player.Score = 0;
+        }
+
+        [Fact]
         public void AnExcaliburShipHoldingItsSpotTakesHitAfterHit()
         {
             GameTime frame = Seconds(0.016);
@@ -106,6 +152,41 @@ namespace DvS.Tests
             ship.OnHit(1, GameManager.Players[0], frame);
 
             Assert.Equal(98, ship.health);
+            EntityManager.EnemyProjectiles.Clear();
+        }
+
+        [Fact]
+        public void WearingTheExcaliburShipsDownEndsMothershipAndReturnsToTheMainMenu()
+        {
+            GameTime frame = Seconds(0.016);
+            Player player = GameManager.Players[0];
+            GameManager.State = GameState.InPlay;
+            // Mothership, the third level, ends the game on the main menu.
+            GameManager.lnCount = 2;
+            LevelManager.inProgressLevel = new Level(LevelManager.Levels[3]);
+            Spawn bossSpawn = new Spawn(LevelManager.Levels[5].Spawns[0]);
+            bossSpawn.StartSpawning();
+            bossSpawn.Update(Seconds(bossSpawn.spawnRate));
+            List<ExcaliburLanvoro> ships = EntityManager.Enemies.OfType<ExcaliburLanvoro>().ToList();
+            Assert.Equal(3, ships.Count);
+
+            // Every frame each ship not yet worn down takes a 10-point shot (few hits, few sounds),
+            // which lands only while it holds its spot. Worn down, the three bleed out and the
+            // watcher ends the level.
+            for (int i = 0; i < 1000 && LevelManager.inProgressLevel != null; i++)
+            {
+                EntityManager.Update(frame);
+                foreach (ExcaliburLanvoro ship in ships.Where(s => s.health > 10))
+                {
+                    ship.OnHit(10, player, frame);
+                }
+            }
+
+            Assert.Null(LevelManager.inProgressLevel);
+            Assert.True(GameManager._Menus["First"].Active);
+            GameManager._Menus["First"].Deactivate();
+            GameManager.SaveHighScore = false;
+            GameManager.lnCount = 0;
             EntityManager.EnemyProjectiles.Clear();
         }
 
