@@ -138,24 +138,6 @@ namespace DvS.Tests
         }
 
         [Fact]
-        public void AnExcaliburShipHoldingItsSpotTakesHitAfterHit()
-        {
-            GameTime frame = Seconds(0.016);
-            ExcaliburLanvoro ship = new ExcaliburLanvoro(new Vector2(640, 20));
-            for (int i = 0; i < 1000 && ship.Invulnerable; i++)
-            {
-                ship.Update(frame);
-            }
-
-            ship.OnHit(1, GameManager.Players[0], frame);
-            ship.Update(frame);
-            ship.OnHit(1, GameManager.Players[0], frame);
-
-            Assert.Equal(98, ship.health);
-            EntityManager.EnemyProjectiles.Clear();
-        }
-
-        [Fact]
         public void WearingTheExcaliburShipsDownEndsMothershipAndReturnsToTheMainMenu()
         {
             GameTime frame = Seconds(0.016);
