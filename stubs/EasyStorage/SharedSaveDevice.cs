@@ -82,9 +82,12 @@ namespace EasyStorage
             });
         }
 
+        /// <summary>
+        /// The local folder is made if a new user has none yet, so the path is never relative.
+        /// </summary>
         private static string ContainerFolder(string containerName)
         {
-            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), containerName);
+            return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), containerName);
         }
 
         /// <summary>

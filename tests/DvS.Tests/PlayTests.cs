@@ -106,9 +106,8 @@ namespace DvS.Tests
         {
             string saves = Path.Combine(Path.GetTempPath(), "dvs-play-" + Guid.NewGuid().ToString("N"));
             string dataHome = Environment.GetEnvironmentVariable("XDG_DATA_HOME");
-            // The local application data folder (~/.local/share) is read from here, and must exist.
+            // The local application data folder (~/.local/share) is read from here; a new user has none.
             Environment.SetEnvironmentVariable("XDG_DATA_HOME", saves);
-            Directory.CreateDirectory(saves);
             try
             {
                 StartPlay(0);
