@@ -36,6 +36,18 @@ namespace DvS.Tests
             return new GameTime(TimeSpan.Zero, TimeSpan.FromSeconds(seconds));
         }
 
+        /// <summary>
+        /// Plays this level with its boss section's first spawn, the boss's, come due.
+        /// </summary>
+        private static void SpawnBoss(int level, int bossSection)
+        {
+            GameManager.State = GameState.InPlay;
+            LevelManager.inProgressLevel = new Level(LevelManager.Levels[level]);
+            Spawn bossSpawn = new Spawn(LevelManager.Levels[bossSection].Spawns[0]);
+            bossSpawn.StartSpawning();
+            bossSpawn.Update(Seconds(bossSpawn.spawnRate));
+        }
+
         [Fact]
         public void ShippedLevelsSitAtTheIndicesPlayRuns()
         {
@@ -67,11 +79,7 @@ namespace DvS.Tests
         [Fact]
         public void TriLaserLanvorosDeathEndsTheLevel()
         {
-            GameManager.State = GameState.InPlay;
-            LevelManager.inProgressLevel = new Level(LevelManager.Levels[2]);
-            Spawn bossSpawn = new Spawn(LevelManager.Levels[0].Spawns[0]);
-            bossSpawn.StartSpawning();
-            bossSpawn.Update(Seconds(bossSpawn.spawnRate));
+            SpawnBoss(2, 0);
             // Brings the boss's cannons, queued by its constructor, into the enemy list.
             EntityManager.Update(Seconds(0.016));
             BossEnemy_TriLaserLanvoro boss = EntityManager.Enemies.OfType<BossEnemy_TriLaserLanvoro>().Single();
@@ -96,13 +104,9 @@ namespace DvS.Tests
         {
             GameTime frame = Seconds(0.016);
             Player player = GameManager.Players[0];
-            GameManager.State = GameState.InPlay;
             // Dragon Space Opera, the second level, ends on the level-end screen.
             GameManager.lnCount = 1;
-            LevelManager.inProgressLevel = new Level(LevelManager.Levels[4]);
-            Spawn bossSpawn = new Spawn(LevelManager.Levels[1].Spawns[0]);
-            bossSpawn.StartSpawning();
-            bossSpawn.Update(Seconds(bossSpawn.spawnRate));
+            SpawnBoss(4, 1);
             // Brings the escorts, queued by Orby's constructor, into the enemy list.
             EntityManager.Update(frame);
             EnemyEntity orby = EntityManager.Enemies.Single(e => e.GetType().Name == "OrbyLanvoro");
@@ -142,13 +146,9 @@ namespace DvS.Tests
         {
             GameTime frame = Seconds(0.016);
             Player player = GameManager.Players[0];
-            GameManager.State = GameState.InPlay;
             // Mothership, the third level, ends the game on the main menu.
             GameManager.lnCount = 2;
-            LevelManager.inProgressLevel = new Level(LevelManager.Levels[3]);
-            Spawn bossSpawn = new Spawn(LevelManager.Levels[5].Spawns[0]);
-            bossSpawn.StartSpawning();
-            bossSpawn.Update(Seconds(bossSpawn.spawnRate));
+            SpawnBoss(3, 5);
             List<ExcaliburLanvoro> ships = EntityManager.Enemies.OfType<ExcaliburLanvoro>().ToList();
             Assert.Equal(3, ships.Count);
 
