@@ -1502,7 +1502,8 @@ namespace DvS
             _Menus["Editor"].Deactivate();
 
             // The avatar uses ID 0 and is given to Players[0] as the most recently added avatar.
-            EntityManager.AddPlayer("Dragon1", 0);
+            Players[0].SelectedDragon = "Dragon1";
+            EntityManager.AddPlayer(Players[0].SelectedDragon, 0);
 
             Players[0].GiveAvatar(EntityManager.PlayerAvatars[EntityManager.PlayerAvatars.Count - 1]);
             // Player one plays it with a new game's lives, and the press that started it must

@@ -525,7 +525,10 @@ namespace DvS
                 GameManager.ShowUI = true;
                 ShowUI = true;
             }
-            _Keyboard.KeyPress(Keys.E);
+            if (_Keyboard.KeyPress(Keys.E) && GameManager.State == GameState.InPlay)
+            {
+                EditorManager.BackToTheEditor();
+            }
             if (_Keyboard.KeyPress(Keys.R) == true)
             {
                 GameManager.UnShowHighScores();

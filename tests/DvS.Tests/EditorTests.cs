@@ -375,7 +375,7 @@ namespace DvS.Tests
         }
 
         [Fact]
-        public void F9SavesAndStartsPlayAtTheEditorsClock()
+        public void F9SavesAndStartsPlayAtTheEditorsClockAndEGoesBack()
         {
             Level level = NewLevelIn("Spawn");
             Clock = 4000;
@@ -388,18 +388,33 @@ namespace DvS.Tests
                 Press(Keys.F9);
 
                 Assert.Contains("<LEVELID>" + level.LevelID + "</LEVELID>", File.ReadAllText(SavedFile));
+                Assert.Equal(GameState.InPlay, GameManager.State);
+                Assert.Equal(4000, LevelManager.levelTime.TotalMilliseconds);
+                Assert.Single(LevelManager.inProgressLevel.Spawns);
+
+                // Player one plays on: no fade to Continue.
+                GameManager.Update(Frame);
+                Assert.False(LevelManager.InitiateBlankOut);
+
+                // E in play goes back to the editor with no dragon left, and F9 plays again.
+                SetKeys(new KeyboardState(Keys.E));
+                GameManager.Update(Frame);
+                Assert.Equal(GameState.InEditor, GameManager.State);
+                Assert.Empty(EntityManager.PlayerAvatars);
+                Press(Keys.F9);
+                Assert.Equal(GameState.InPlay, GameManager.State);
+                Assert.Equal(4000, LevelManager.levelTime.TotalMilliseconds);
             }
             finally
             {
                 File.WriteAllBytes(SavedFile, shipped);
             }
-            Assert.Equal(GameState.InPlay, GameManager.State);
-            Assert.Equal(4000, LevelManager.levelTime.TotalMilliseconds);
-            Assert.Single(LevelManager.inProgressLevel.Spawns);
 
-            // Player one plays on: no fade to Continue.
-            GameManager.Update(Frame);
-            Assert.False(LevelManager.InitiateBlankOut);
+            // Continue, once the lives are gone, starts a new game with player one's dragon.
+            GameManager.ActivateContinueMenu();
+            Choose(GameManager._Menus["Continue"], 370);
+            Assert.Equal(GameState.InPlay, GameManager.State);
+            Assert.Equal(9, GameManager.Players[0].lives);
             // Back on character select, player one holds no slot and is free to join one.
             GameManager.PlayerSelect();
             GameManager._Menus["Select"].Deactivate();
