@@ -171,6 +171,8 @@ namespace DvS
         public void UnloadContent()
         {
             _content.Unload();
+            _sounds.Clear();
+            _songs.Clear();
         }
 
         /// <summary>
@@ -206,6 +208,7 @@ namespace DvS
             if (_currentSong != null)
                 MediaPlayer.Stop();
 
+            CurrentSong = null;
             if (_songs.TryGetValue(songName, out _currentSong) == false)
                 throw new ArgumentException(String.Format("Song '{0}' not found", songName));
 
@@ -444,7 +447,7 @@ namespace DvS
 
             // If no slot is free, we'll just have to skip it
             int numAvailableIndex = GetAvailableSoundIndex();
-            string s = _sounds["fireballLoop"].Name;
+            string s = sound.Name;
             if (numAvailableIndex != -1)
             {
                 // Create an instance, set the properties, and start playback

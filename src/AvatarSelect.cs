@@ -157,8 +157,7 @@ namespace DvS
                             Icon.gotoAnim(AvatarSelect.Avatars[selectedAvatar], false);
                         }
 
-                        // A and B are both checked in the same frame, so pressing both confirms
-                        // and then leaves the slot with SelectionsComplete still counted.
+                        // A confirms; B in the same frame is not also taken as a cancel.
                         if (player.controller.ButtonPress(Buttons.A))
                         {
                             SelectionsComplete++;
@@ -167,7 +166,7 @@ namespace DvS
                         }
                         // Cancelling before confirming frees the slot and the player so another
                         // pad can join; the icon and name are left as they were.
-                        if (player.controller.ButtonPress(Buttons.B))
+                        else if (player.controller.ButtonPress(Buttons.B))
                         {
                             Active = false;
                             ActiveAvatars--;

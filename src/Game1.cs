@@ -248,7 +248,9 @@ namespace DvS
                     saveDevice.SaveAsync("DragonsVsSpaceships", "HighScores.xml", stream =>{
                         HIGHSCORES SaveHighScores = new HIGHSCORES();
                         List<HIGHSCORE> Scores = new List<HIGHSCORE>();
-                        // Every entry is copied, so each level's page keeps its rows when read back.
+                        // Every entry is copied, so each level's page keeps its rows when read back;
+                        // Draw's sort waits for the copy.
+                        lock (GameManager._ListOfHighScores)
                         for (int i = 0; i != GameManager._ListOfHighScores.Count; i++){
                             HIGHSCORE tempScore = new HIGHSCORE();
                             tempScore.GamerTag = GameManager._ListOfHighScores[i].GamerTag;
@@ -338,9 +340,10 @@ namespace DvS
             Color myGold = new Color(234, 234, 234);
             // The list is re-sorted on every frame it is drawn, so the order the entries are
             // listed in follows HighScores' comparison.
-            GameManager._ListOfHighScores.Sort();
-            // This level gets its heading split over two lines. Here the loops stop only after ten
-            // matching entries, so the list must hold at least ten scores for this level.
+            lock (GameManager._ListOfHighScores)
+                GameManager._ListOfHighScores.Sort();
+            // This level gets its heading split over two lines. Here the loops stop after ten
+            // matching entries or at the end of the list.
             if (GameManager.ShowHighScoresText == true && GameManager.HighScoresCountDownShow <= 0 && GameManager.LevelNames[GameManager.lnCount] == "Dragon Space Opera")
             {
                 spriteBatch.DrawString(font, "Top Scores for", new Vector2(820, 137), Color.Orange, 0, m_EmptyVector2,
@@ -350,7 +353,7 @@ namespace DvS
                 // Rows are 35 px apart, and the row index is added before drawing, so the first
                 // row sits at y 235 and the tenth at y 550.
                 int height = 200;
-                for (int i = 0; HighScoreWrittenGamertag != 10; i++)
+                for (int i = 0; i != GameManager._ListOfHighScores.Count && HighScoreWrittenGamertag != 10; i++)
                 {
                     m_tempVectorUI.X = 780;
                     if (GameManager._ListOfHighScores[i].LevelName == GameManager.LevelNames[GameManager.lnCount])
@@ -372,7 +375,7 @@ namespace DvS
                 // Scores use the same row spacing as the gamertags at x 1050, so each score lines
                 // up with its gamertag.
                 height = 200;
-                for (int i = 0; HighScoreWrittenScore != 10; i++)
+                for (int i = 0; i != GameManager._ListOfHighScores.Count && HighScoreWrittenScore != 10; i++)
                 {
 
                     m_tempVectorUI.X = 1050;

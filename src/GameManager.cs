@@ -1627,7 +1627,7 @@ namespace DvS
 
                         else
                             Players[i].UpdateDead(gameTime);
-                        if(Players[i].lives == 0)
+                        if(Players[i].lives == 0 && Players[i].Active)
                             lifeLess++;
                              
                     }

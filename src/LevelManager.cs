@@ -233,7 +233,7 @@ namespace DvS
             {
                 // Relies on level.Spawns being sorted by start time. It stops at the first spawn
                 // not yet due.
-                if (level.Spawns[i].millisecondsElapsed < time.TotalGameTime.Milliseconds)
+                if (level.Spawns[i].millisecondsElapsed < time.TotalGameTime.TotalMilliseconds)
                 {
                     currentSpawn = i + 1;
                 }

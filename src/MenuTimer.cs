@@ -44,7 +44,9 @@ namespace DvS
 
         public override void Update(GameTime gameTime)
         {
-            // Counts even when On is false, since Update never checks the flag.
+            // Counts only while On; Pause, Stop and the auto shut-off halt it.
+            if (On == false)
+                return;
             Elapsed += (float)gameTime.ElapsedGameTime.TotalMilliseconds;
 
             if (Elapsed > Interval)

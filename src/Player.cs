@@ -221,9 +221,9 @@ namespace DvS
                     {
                         Avatar.Direction = controller.getThumbStickDirection(ThumbStick.Left);
 
-                        // The stick angle picks the state: roughly π in a 90 degree wedge is Left,
+                        // The stick angle picks the state: roughly ±π in a 90 degree wedge is Left,
                         // −π/2 is Forward, π/2 is Backward, everything else is Right.
-                        if (Avatar.Direction <= (float)(Math.PI/4*5) && Avatar.Direction >= (float)(Math.PI/4*3))
+                        if ((Avatar.Direction <= (float)(Math.PI/4*5) && Avatar.Direction >= (float)(Math.PI/4*3)) || Avatar.Direction < -(float)(Math.PI/4*3))
                         {
                             state = State.Left;
                         }
@@ -305,7 +305,7 @@ namespace DvS
 
 
                 }//Pause check
-                if (controller.ButtonDown(Buttons.Start) && this.Active == true && GameManager.State == GameState.InPlay )
+                if (controller.ButtonPress(Buttons.Start) && this.Active == true && GameManager.State == GameState.InPlay )
                 {
                    
                         GameManager.PauseToggle();
@@ -408,7 +408,7 @@ namespace DvS
                 {
                     if (GameManager.Paused == false)
                     {
-                        bool dirLeftOrRight = true;
+                        bool dirLeftOrRight = deathRot < 0;
 
                         // deadTimer is 0 only on the first dead frame, so the spin direction and
                         // facing are chosen once.
@@ -417,9 +417,9 @@ namespace DvS
                             Avatar.DirectionAlign = true;
                             Avatar.AnimationFlyWeight.FrameSpeed = (0.03f);
 
-                            // Headings between π/2 and 3π/2 fall left and spin one way; others
-                            // fall right and spin the other.
-                            if (Avatar.Direction <= (float)(((Math.PI) / 4) * 6) && Avatar.Direction >= (float)((Math.PI / 2)))
+                            // Headings between π/2 and 3π/2 (−π/2 going the other way) fall left and
+                            // spin one way; others fall right and spin the other.
+                            if ((Avatar.Direction <= (float)(((Math.PI) / 4) * 6) && Avatar.Direction >= (float)((Math.PI / 2))) || Avatar.Direction < -(float)(Math.PI / 2))
                             {
                                 Avatar.AnimationFlyWeight.gotoAnim("GlideLeft");
                                 deathRot = -((float)Math.PI / 500);
@@ -447,9 +447,7 @@ namespace DvS
                         {
 
                             Vector2 particlePos = Avatar.Location;
-                            // dirLeftOrRight is reset to true each frame and only the first dead
-                            // frame can clear it, so this choice uses the left offset on later
-                            // frames.
+                            // dirLeftOrRight follows the spin chosen on the first dead frame.
                             if (dirLeftOrRight == true)
                             {
                                 particlePos.X += Avatar.AnimationFlyWeight.SpriteMiddle.X / 2;

@@ -63,9 +63,10 @@ namespace DvS
 
             foreach (Keys k in values)
             {
-                // Shift, Enter and the up/down keys are skipped so they keep their meaning for
-                // menu navigation and capitalisation.
-                if (_Keyboard.KeyPress(k) && k != Keys.LeftShift && k != Keys.RightShift && k != Keys.Enter && k != Keys.Up && k != Keys.Down)
+                // Shift, Control, Enter, Tab, Escape and the arrow keys are skipped so they keep
+                // their meaning for menu navigation, capitalisation and the editor's commands.
+                if (_Keyboard.KeyPress(k) && k != Keys.LeftShift && k != Keys.RightShift && k != Keys.Enter && k != Keys.Up && k != Keys.Down
+                    && k != Keys.Left && k != Keys.Right && k != Keys.Tab && k != Keys.Escape && k != Keys.LeftControl && k != Keys.RightControl)
                 {
 
                     if (k == Keys.Back)

@@ -185,6 +185,7 @@ namespace DvS.Tests
             path.path.Add(new PathingNode(new Vector2(300, 400), LevelManager.Paths[0].path[0]));
             Press(Keys.Q);
             Press(Keys.Z);
+            Press(Keys.Left, Keys.Tab, Keys.Escape, Keys.LeftControl);
             Press(Keys.A);
             Press(Keys.Enter);
             Press(Keys.F12);

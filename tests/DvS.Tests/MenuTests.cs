@@ -131,5 +131,19 @@ namespace DvS.Tests
             Frames(menu, 3);
             Assert.Equal(new[] { "expanded", "collapsed" }, ran);
         }
+
+        [Fact]
+        public void ATimerCountsOnlyOncePlayedAndStopsItselfAfterFiringOnce()
+        {
+            MenuTimer timer = new MenuTimer(100, true, () => ran.Add("tick"));
+            for (int i = 0; i < 10; i++)
+                timer.Update(Frame);
+            Assert.Empty(ran);
+
+            timer.Play();
+            for (int i = 0; i < 20; i++)
+                timer.Update(Frame);
+            Assert.Equal(new[] { "tick" }, ran);
+        }
     }
 }

@@ -1,7 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 using Xunit;
 
 namespace DvS.Tests
@@ -155,7 +157,11 @@ namespace DvS.Tests
             Assert.Equal("Dragonia", GameManager.LevelNames[GameManager.lnCount]);
 
             // Each page is drawn for a frame: the "Dragon Space Opera" page draws its rows in its
-            // own way.
+            // own way, here with none of that level's rows in the table. Past the intro, Draw
+            // draws the pages.
+            typeof(Game1).GetField("hasPlayed", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(fixture.Game, true);
+            List<HighScores> opera = GameManager._ListOfHighScores.FindAll(s => s.LevelName == "Dragon Space Opera");
+            GameManager._ListOfHighScores.RemoveAll(s => s.LevelName == "Dragon Space Opera");
             string[] pages = new string[4];
             Choose(scores, new Vector2(-650, -500));
             for (int i = 0; i < 3; i++)
@@ -169,6 +175,7 @@ namespace DvS.Tests
             fixture.Frames(1);
             pages[3] = GameManager.LevelNames[GameManager.lnCount];
             Assert.Equal(new[] { "Dragon Space Opera", "Mothership", "Dragonia", "Mothership" }, pages);
+            GameManager._ListOfHighScores.AddRange(opera);
 
             Choose(scores, new Vector2(-500, -500));
             scores.ActivateNow();
@@ -253,6 +260,23 @@ namespace DvS.Tests
             fixture.Frames(5);
             Assert.False(GameManager.Paused || Menus("PauseMenu").Active);
             Assert.NotEqual(levelTime, LevelManager.levelTime);
+
+            // Start (Enter on the keyboard player one's pad is read from) held for a second and a
+            // half pauses once.
+            FramesUntil(() => GameManager.PausedTimer <= 0, 120);
+            List<Keys> keys = (List<Keys>)typeof(Keyboard).GetField("_keys", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null);
+            keys.Add(Keys.Enter);
+            try
+            {
+                fixture.Frames(90);
+            }
+            finally
+            {
+                keys.Remove(Keys.Enter);
+            }
+            Assert.True(GameManager.Paused && Menus("PauseMenu").Active);
+            FramesUntil(() => GameManager.PausedTimer <= 0, 120);
+            GameManager.PauseToggle();
             LeavePlay();
         }
 
@@ -262,6 +286,11 @@ namespace DvS.Tests
             StartLevelOne();
             Player player = GameManager.Players[0];
             Menu continueMenu = Menus("Continue");
+            // Player two is not in this game: having no lives left does not end it.
+            GameManager.Players[1].lives = 0;
+            fixture.Frames(1);
+            Assert.False(LevelManager.InitiateBlankOut);
+            GameManager.Players[1].lives = 1;
             // The last life is lost to a shot the dragon still touches on the next frame, just as
             // its grace period from the hit before has run out.
             player.lives = 1;
