@@ -69,10 +69,11 @@ namespace DvS
                     // corner, not its centre.
                     Vector2.Distance(ref LastJumpLocation, ref EntityManager.Enemies[i].Location, out Distance);
                     if (Distance < 300)
-                        if (NewTarget == null)
+                        if (NewTarget == null || Distance < FurthestEnemy)
+                        {
                             NewTarget = EntityManager.Enemies[i];
-                        else if (Distance < FurthestEnemy)
-                            NewTarget = EntityManager.Enemies[i];
+                            FurthestEnemy = Distance;
+                        }
                 }
             }
             if (NewTarget != null)

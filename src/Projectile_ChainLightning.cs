@@ -54,15 +54,16 @@ namespace DvS
             Distance = 0;
             for (int i = 0; i != EntityManager.Enemies.Count; i++)
             {
-                // Check if not dead and not invulnerable
-                if (EntityManager.Enemies[i].isDead == false && EntityManager.Enemies[i].Invulnerable != true)
+                // Check if not dead, not invulnerable and not the enemy just hit
+                if (EntityManager.Enemies[i].isDead == false && EntityManager.Enemies[i].Invulnerable != true && !EntityManager.Enemies[i].colliding(this))
                 {
                     Vector2.Distance(ref LastJumpLocation,ref EntityManager.Enemies[i].Location, out Distance);
                     if (Distance < 600)
-                        if (Target == null)
+                        if (Target == null || Distance < FurthestEnemy)
+                        {
                             Target = EntityManager.Enemies[i];
-                        else if (Distance < FurthestEnemy)
-                            Target = EntityManager.Enemies[i];
+                            FurthestEnemy = Distance;
+                        }
                 }
             }
             if (Target != null)

@@ -71,8 +71,10 @@ namespace DvS
                 DistanceReached -= gameTime.ElapsedGameTime.TotalSeconds;
                 timeToDisappear -= gameTime.ElapsedGameTime.TotalSeconds;
                 // Speed drops by 1.5 times the launch speed per second, so it reaches zero after
-                // about 0.67 seconds, e.g. 12 falls by 18 per second.
+                // about 0.67 seconds, e.g. 12 falls by 18 per second, and stays there.
                 Speed -= (float)gameTime.ElapsedGameTime.TotalSeconds * startSpeed * 1.5f;
+                if (Speed < 0)
+                    Speed = 0;
 
                 // After one second the torrent stops and the spinning effect starts; Draw checks
                 // the same condition.

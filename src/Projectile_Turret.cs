@@ -64,7 +64,7 @@ namespace DvS
                     // AngleToTarget returns degrees and is converted to radians for the new
                     // projectile's direction.
                     float angleToTarget = (float)ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Location, target.Location + target.AnimationFlyWeight.SpriteMiddle));
-                    EntityManager.AddProjectileEntity(new ProjectileEntity(Owner, TurretsLocation + target.AnimationFlyWeight.SpriteMiddle, angleToTarget, 10) { ID = 7565 });
+                    EntityManager.AddProjectileEntity(new ProjectileEntity(Owner, TurretsLocation + AnimationFlyWeight.SpriteMiddle, angleToTarget, 10) { ID = 7565 });
                     GameManager._audio.PlaySound("EnemyFire1", 0.5f);
                     // The timer resets only after firing, so with no enemies the turret checks
                     // every frame.
@@ -76,11 +76,10 @@ namespace DvS
             {
                
                 OnHit();
-                // The sound is stopped after removal; the check below can restart it this same
-                // frame.
+                // The sound is stopped with the removal and not started again.
                 fti.Stop();
             }
-            if (fti.State == SoundState.Stopped)
+            else if (fti.State == SoundState.Stopped)
             {
                 fti.Volume = 0.4f;
                 if (fti.IsLooped == false)

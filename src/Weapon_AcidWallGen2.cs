@@ -195,10 +195,11 @@ namespace DvS
 
             }
 
-            if (this.allSpawned && amountOfBallsToBeRemoved <= 0)
+            if ((this.allSpawned || this.beginFlyingAway) && amountOfBallsToBeRemoved <= 0)
             {
                 this.beginFiring = false;
                 this.beginFlyingAway = false;
+                this.spawned = 0;
                 this.Projectiles = new Projectile_AcidWall[NumberOfFatBalls[CurrentIndex]];
             }
             // Rotates at rotationSpeed half-turns per second: with 2, one full revolution per

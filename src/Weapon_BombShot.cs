@@ -129,9 +129,8 @@ namespace DvS
         {
             if (this.gather == true)
             {
-                // Keys are distances, so iterating Values handles candidates in insertion order,
-                // not sorted order.
-                Dictionary<float, Entity> distOrder = new Dictionary<float, Entity>(); //Instance of Dictionary<K,V>
+                // Keys are distances, so iterating Values handles candidates nearest first.
+                SortedDictionary<float, Entity> distOrder = new SortedDictionary<float, Entity>(); //Instance of SortedDictionary<K,V>
                 float dist, angle; //this is for use of determining distance and angle between the player and enemies
                 foreach (Entity enemies in EntityManager.Enemies)
                 {
@@ -147,12 +146,10 @@ namespace DvS
                             // jittered value would still make Add throw.
                             dist += 0.01f * (float)Maths.random.NextDouble(); // Add a small number to the distance so we do not lose any entities with the same distance each other.
                         } 
-                        // Marking the enemy as dragged keeps it from being collected again on
-                        // later frames.
+                        // An enemy already dragged was collected on an earlier frame.
                         if (enemies.isGettingDragged() == false)
                         {
                             distOrder.Add(dist, enemies);
-                            enemies.setGetDragged(true);
                         }
 
                     }
@@ -170,12 +167,15 @@ namespace DvS
                         Projectile_BombRelease ActualProjectile = new Projectile_BombRelease(this.Owner, a.Location, a.AnimationFlyWeight, angle + (float)Math.PI);
                         EntityManager.Add(ActualProjectile);
                         a.OnHit(this.Owner);
+                        // Marking the collected enemy as dragged keeps it from being collected
+                        // again on later frames.
+                        a.setGetDragged(true);
                         this.enemies += 1;
                         this.projectiles.Add(ActualProjectile);
                         this.hasEnemies = true;
 
-                        // Stops at three even if more candidates passed the first filter, and
-                        // those remain marked as dragged.
+                        // Stops at three even if more candidates passed the first filter; those
+                        // stay free to be collected later.
                         if (this.enemies >= 3)
                         {
                             break;

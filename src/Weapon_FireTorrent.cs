@@ -43,12 +43,13 @@ namespace DvS
         
         public override void KeyPress()
         {
-            // CooldownTimer is never set here, so the 0.8 cooldown does not yet limit bursts.
+            // A burst starts the 0.8 cooldown, so presses during a burst are ignored.
             if (CooldownTimer > 0) return;
+            CooldownTimer = Cooldown;
 
             isBurstingWithENERGY = true;
             this.Owner.IsBursting = true;
-            // Each press adds 21 to the current speed, so presses during a burst add together.
+            // Each burst adds 21 to the current speed.
             Owner.Avatar.Speed += 21;
         }
     }

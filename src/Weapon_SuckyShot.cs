@@ -207,7 +207,7 @@ namespace DvS
 
                         this.hasEnemies = true;
 
-                        if (enemies >= 3)
+                        if (projectiles.Count >= Owner.WeaponLevel)
                             break;
                     }
                 }

@@ -102,8 +102,7 @@ namespace DvS
 
                 }
 
-                // If no enemy qualified ent is still the avatar, and the else branch applies OnHit
-                // to it.
+                // If no enemy qualified ent is still the avatar, and nothing is hit.
                 if (ent != Owner.Avatar && ent.health <= 5)
                 {
                     this.GotOne = true;
@@ -121,7 +120,7 @@ namespace DvS
                         this.ResetCoolDown();
                     }
                 }
-                else
+                else if (ent != Owner.Avatar)
                 {
                     ent.OnHit(5);
                     HitLocation = ent.Location + ent.AnimationFlyWeight.SpriteMiddle;
