@@ -113,14 +113,16 @@ namespace DvS
 
             for (int i = 0; i != GameManager.Players.Count; i++)
             {
-                // No Active or null check here, so every player must have an avatar.
-                Vector2 CalcDis = Location - GameManager.Players[i].Avatar.Location;
-                if (CalcDis.Length() < compdist)
+                if (GameManager.Players[i].Active == true && GameManager.Players[i].isDead == false)//Only players in play
                 {
-                    compdist = CalcDis.Length();
-                    goal = GameManager.Players[i].Avatar.Location + GameManager.Players[i].Avatar.AnimationFlyWeight.SpriteMiddle;
-                    HoldSpeed = GameManager.Players[i].Avatar.Speed;
-                    holdDir = GameManager.Players[i].Avatar.Direction;
+                    Vector2 CalcDis = Location - GameManager.Players[i].Avatar.Location;
+                    if (CalcDis.Length() < compdist)
+                    {
+                        compdist = CalcDis.Length();
+                        goal = GameManager.Players[i].Avatar.Location + GameManager.Players[i].Avatar.AnimationFlyWeight.SpriteMiddle;
+                        HoldSpeed = GameManager.Players[i].Avatar.Speed;
+                        holdDir = GameManager.Players[i].Avatar.Direction;
+                    }
                 }
             }
 
@@ -154,9 +156,7 @@ namespace DvS
             }
             else
             {
-                // A new Random per call seeds from the clock, so calls in quick succession can
-                // return the same offset.
-                Random random = new Random();
+                Random random = Maths.random;
                 return FutureDir + (float)(random.NextDouble() * (Math.PI / 2));//If a projectile is close adjust direction by some amount
 
             }

@@ -27,7 +27,8 @@ namespace DvS
         public float fade = 1f;
         /// <summary>
         /// Running value for the hit flicker in Update. It falls by 1625 on each flicker frame, and
-        /// its remainder modulo 1000 becomes Fade.
+        /// its remainder modulo 1000 becomes Fade. The float/Player/GameTime overload resets it to
+        /// 5000 along with fTime.
         /// </summary>
         public double GP = 5000d;
         /// <summary>
@@ -250,7 +251,8 @@ namespace DvS
         /// <summary>
         /// Builds an enemy from a spawn definition. If the adjusted path is empty, every field
         /// except the field initialisers is left at its default, including a null animation. Index
-        /// 1 is read below, so a path with only one node throws here.
+        /// 1 is read below; the lead-in node that getAdjustedPath puts first gives any other path
+        /// at least two nodes.
         /// </summary>
         public EnemyEntity(Spawn origin)
         {
@@ -442,9 +444,9 @@ namespace DvS
         }
 
         /// <summary>
-        /// Advances one frame along the path: speed easing, fade, node arrival, scaling and weapon
-        /// update. If the current node's wait time has not elapsed, position and heading are rolled
-        /// back at the end, so the ship holds still while everything else still updates.
+        /// Advances one frame along the path: speed easing, fade, node arrival and scaling; Update
+        /// updates the weapon. If the current node's wait time has not elapsed, position and heading
+        /// are rolled back at the end, so the ship holds still while everything else still updates.
         /// </summary>
         public virtual void Pathing(GameTime gameTime)
         {
@@ -611,11 +613,6 @@ namespace DvS
                     scale -= scaleChange * (float)gameTime.ElapsedGameTime.TotalSeconds;
                 }
 
-            }
-
-            if (CurrentWeapon != null)
-            {
-                CurrentWeapon.Update(gameTime);
             }
 
             if (timeWaited < waitTime)
@@ -839,6 +836,7 @@ namespace DvS
                 Invulnerable = true;
                 CheckIfDead(gametime, player);
                 fTime = 5;
+                GP = 5000d;
                 GameManager._audio.PlaySound("EnemyHit", .5f);
             }
         }
@@ -849,7 +847,7 @@ namespace DvS
             {
                 fti.Stop();
             }
-            if (Invulnerable == false)
+            if (Invulnerable == false && isDead == false)
             {
                 EntityManager.Remove(this);
                 EnemiesKilled++;
@@ -871,8 +869,8 @@ namespace DvS
 
         /// <summary>
         /// Each scored kill adds to the player's black hole counter, and the fifth spawns a black
-        /// hole at enemyposition and resets the count. Score and counter still advance when the hit
-        /// is absorbed by Invulnerable, as long as the ship was not already dead.
+        /// hole at enemyposition and resets the count. A hit absorbed by Invulnerable only adds a
+        /// charge.
         /// </summary>
         public override void OnHit(GameTime gametime, Player player, Vector2 enemyposition)
         {
@@ -883,8 +881,9 @@ namespace DvS
             if (Invulnerable == true)
             {
                 charges++;
+                return;
             }
-            else
+            else if (isDead == false)
             {
                 EntityManager.Remove(this);
                 EnemiesKilled++;

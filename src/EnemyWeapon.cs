@@ -436,18 +436,19 @@ namespace DvS{
             EntityManager.AddEnemyProjectileEntity(projectile);
             EntityManager.AddEnemyProjectileEntity(projectile2);
             EntityManager.AddEnemyProjectileEntity(projectile3);
-            // fired, shots and shotTime are never reset, so the two follow-up volleys happen only
-            // after the first Fire call.
+            // Each firing starts its own two follow-up volleys.
             fired = true;
+            shots = 0;
+            shotTime = 0;
 
         }
 
         /// <summary>
-        /// Unlike Fire(), this does not store dir in the field, so the follow-up volleys use the
-        /// last direction that Fire() saved, or 0 if Fire() was never called.
+        /// Like Fire(), this stores dir in the field, so the follow-up volleys go the same way.
         /// </summary>
         public override void Fire(float dir)
         {
+            this.dir = dir;
             EnemyProjectileEntity projectile;
             projectile = new EnemyProjectileEntity(Owner.FiringLocation, dir, 10);
             EnemyProjectileEntity projectile2;
@@ -459,6 +460,8 @@ namespace DvS{
             EntityManager.AddEnemyProjectileEntity(projectile2);
             EntityManager.AddEnemyProjectileEntity(projectile3);
             fired = true;
+            shots = 0;
+            shotTime = 0;
             PlaySound();
         }
 
@@ -711,12 +714,12 @@ namespace DvS{
         }
         public override void Fire()
         {
-            // Clearing before the cooldown check means that UnEquip after a blocked Fire call no
-            // longer knows about the lasers already fired.
-            projectiles.Clear();
-
             if (CooldownTimer > 0)
                 return; 
+
+            // Cleared only when new lasers are fired, so UnEquip still knows the live ones after a
+            // blocked Fire call.
+            projectiles.Clear();
 
             //create 8 lasers
             //Timing to shoot laser.
@@ -746,9 +749,13 @@ namespace DvS{
         }
 
         /// <summary>
-        /// Named UnEquip, so it does not override the base Unequip; calls through an EnemyWeapon
-        /// reference will not run it.
+        /// Unequip, called through an EnemyWeapon reference, runs this.
         /// </summary>
+        public override void Unequip()
+        {
+            UnEquip();
+        }
+
         public void UnEquip()
         {
             for (int i = 0; i != projectiles.Count; i++)

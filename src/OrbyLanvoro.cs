@@ -349,6 +349,12 @@ namespace DvS
                                 if (peons[i].health <= 0)
                                 {
                                     peons.RemoveAt(i);
+                                    // Removing a fired minion moves the unfired ones down one
+                                    // place, so AtShip moves with them.
+                                    if (i < AtShip)
+                                    {
+                                        AtShip--;
+                                    }
                                 }
                             }
                         }

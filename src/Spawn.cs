@@ -206,10 +206,10 @@ namespace DvS
                         }
 
                         // Each node keeps its distance from the first node times Scale, and its
-                        // angle plus Rotate, then is moved by Location. The first node has
-                        // distance 0, so it sits at Location. Example: first node (0,0), node
-                        // (10,0), Scale 2, Rotate 0 gives (20,0) + Location.
-                        Vector2 nextLoc = Maths.pointOnACircle(Maths.distance(LevelManager.Paths[PathIndex].path[0].Location, PN.Location) * Scale, Maths.angle(LevelManager.Paths[PathIndex].path[0].Location, new Vector2(PN.Location.X * MirrorX, PN.Location.Y * MirrorY)) + Rotate) + Location;
+                        // angle (mirrored about the first node) plus Rotate, then is moved by
+                        // Location. The first node has distance 0, so it sits at Location. Example:
+                        // first node (0,0), node (10,0), Scale 2, Rotate 0 gives (20,0) + Location.
+                        Vector2 nextLoc = Maths.pointOnACircle(Maths.distance(LevelManager.Paths[PathIndex].path[0].Location, PN.Location) * Scale, Maths.angle(new Vector2(LevelManager.Paths[PathIndex].path[0].Location.X * MirrorX, LevelManager.Paths[PathIndex].path[0].Location.Y * MirrorY), new Vector2(PN.Location.X * MirrorX, PN.Location.Y * MirrorY)) + Rotate) + Location;
 
                         PathingNode nPN = new PathingNode(nextLoc, PN);
 
@@ -244,9 +244,9 @@ namespace DvS
 
                     //let's give it a lead in!
                     Vector2 hit = Vector2.Zero;
-                    // Needs at least two nodes, because adjustedPath[1] is read. The lead-in runs
-                    // backwards along the direction from node 1 to node 0.
-                    float angle = Maths.angle(adjustedPath[1].Location, adjustedPath[0].Location);
+                    // The lead-in runs backwards along the direction from node 1 to node 0; a
+                    // path of one node has no such direction, so its lead-in runs along Rotate.
+                    float angle = adjustedPath.Count > 1 ? Maths.angle(adjustedPath[1].Location, adjustedPath[0].Location) : Rotate;
                     // Casts a 3000-pixel ray from the first node against the 1280x720 screen
                     // rectangle to find the edge it crosses.
                     Maths.LineSegementRectangleIntersect(new Vector2(0, 0), new Vector2(1280f, 0), new Vector2(0, 720f), new Vector2(1280f, 720f), adjustedPath[0].Location, Maths.pointOnACircle(3000f, angle) + adjustedPath[0].Location, ref hit);

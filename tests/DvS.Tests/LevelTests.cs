@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Microsoft.Xna.Framework;
 using Xunit;
 
@@ -170,6 +171,119 @@ namespace DvS.Tests
             GameManager.SaveHighScore = false;
             GameManager.lnCount = 0;
             EntityManager.EnemyProjectiles.Clear();
+        }
+
+        [Fact]
+        public void OrbyLanvorosVolleyStillLaunchesEachEscortAfterAFiredOneIsShotDown()
+        {
+            GameTime frame = Seconds(0.016);
+            EnemyEntity orby = (EnemyEntity)Activator.CreateInstance(typeof(Game1).Assembly.GetType("DvS.OrbyLanvoro"));
+            // Mode 2 with the row loaded: a volley of three every 250 ms from the front of the row.
+            SetField(orby, "mode", 2);
+            SetField(orby, "loadGun", false);
+            List<EnemyEntity> escorts = new List<EnemyEntity>((List<EnemyEntity>)orby.GetType().GetField("peons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(orby));
+            escorts.ForEach(e => e.Speed = 0);
+
+            orby.Update(frame);
+            Assert.Equal(15, escorts[0].Speed);
+            escorts[0].health = 0;
+            for (int i = 0; i < 16; i++)
+            {
+                orby.Update(frame);
+            }
+
+            // The next volley starts with the escort after the first three.
+            Assert.Equal(15, escorts[3].Speed);
+        }
+
+        private static void SetField(object target, string name, object value)
+        {
+            target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(target, value);
+        }
+
+        [Fact]
+        public void AnEnemyOnItsPathFiresThreeTripleShotVolleysAQuarterSecondApartEachTime()
+        {
+            GameTime frame = Seconds(0.016);
+            EnemyEntity ship = new EnemyEntity(new List<PathingNode> { new PathingNode(new Vector2(640, 100)), new PathingNode(new Vector2(640, 400)), new PathingNode(new Vector2(640, 900)) });
+            ship.CurrentWeapon = EnemyWeapon.GetWeapon(ship, WeaponIndex.TripleShot);
+            int before = EntityManager.EnemyProjectiles.Count;
+
+            ship.Fire();
+            for (int i = 0; i < 12; i++)
+            {
+                ship.Update(frame);
+            }
+            // The weapon counts once a frame, so the second volley is not yet due.
+            Assert.Equal(3, EntityManager.EnemyProjectiles.Count - before);
+            for (int i = 0; i < 30; i++)
+            {
+                ship.Update(frame);
+            }
+            ship.Fire();
+            for (int i = 0; i < 40; i++)
+            {
+                ship.Update(frame);
+            }
+
+            // Both firings give all three volleys.
+            Assert.Equal(18, EntityManager.EnemyProjectiles.Count - before);
+            EntityManager.EnemyProjectiles.Clear();
+        }
+
+        [Fact]
+        public void EnemiesLeadTheirAimOnlyAtPlayersInPlay()
+        {
+            List<Player> players = GameManager.Players;
+            Player one = new Player(PlayerIndex.One) { Active = true };
+            one.Avatar = new Entity(new Vector2(600, 400), "Dragon1", 0);
+            // Player two has not joined, so it has no avatar.
+            GameManager.Players = new List<Player> { one, new Player(PlayerIndex.Two) };
+            float aim;
+            try
+            {
+                aim = AIHelper.PredictClosestPlayerDirection(new Vector2(600, 0), 300);
+            }
+            finally
+            {
+                GameManager.Players = players;
+            }
+
+            Assert.Equal(Maths.angle(new Vector2(600, 0), one.Avatar.Location + one.Avatar.AnimationFlyWeight.SpriteMiddle), aim, 4);
+        }
+
+        [Fact]
+        public void AHitAnInvulnerableShipSoaksUpIsNotScoredAsAKill()
+        {
+            Player player = GameManager.Players[0];
+            int score = player.Score;
+            EnemyEntity ship = new EnemyEntity { Invulnerable = true };
+
+            ship.OnHit(Seconds(0.016), player, ship.Location);
+
+            Assert.False(ship.isDead);
+            Assert.Equal(score, player.Score);
+        }
+
+        [Fact]
+        public void ASpawnLeadsIntoAOneNodePathAndFlipsAPathAboutItsFirstNode()
+        {
+            PathClass oneNode = new PathClass(new List<PathingNode> { new PathingNode(new Vector2(0, 0)) }, 9001);
+            PathClass bend = new PathClass(new List<PathingNode> { new PathingNode(new Vector2(100, 100)), new PathingNode(new Vector2(200, 150)) }, 9002);
+            LevelManager.Paths.Add(oneNode);
+            LevelManager.Paths.Add(bend);
+            Spawn single = new Spawn { PathID = 9001, Scale = 1, Location = new Vector2(640, 360) };
+            Spawn flipped = new Spawn { PathID = 9002, Scale = 1, Location = new Vector2(640, 360), FlipHorizontal = true };
+
+            List<PathingNode> singlePath = single.getAdjustedPath();
+            // After the lead-in node: the second node mirrored left to right about the first.
+            Vector2 second = flipped.getAdjustedPath()[2].Location;
+            LevelManager.Paths.Remove(oneNode);
+            LevelManager.Paths.Remove(bend);
+
+            Assert.Equal(2, singlePath.Count);
+            Assert.Equal(single.Location, singlePath[1].Location);
+            Assert.True(Vector2.Distance(new Vector2(540, 410), second) < 0.01f, second.ToString());
         }
 
         [Fact]
