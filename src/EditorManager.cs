@@ -629,6 +629,7 @@ namespace DvS
                 }
                 GameManager._ListOfHighScores = HighScoreList;
             }
+            sr.Close();
 
 
             MAINXML loadxmlpaths = new MAINXML();
@@ -835,10 +836,10 @@ namespace DvS
 
                     LevelManager.Levels = Levels;
                     LevelManager.Paths = Paths;
-                    sr1.Close();
 
 
                 }
+                sr1.Close();
             }
             else
             {
@@ -994,14 +995,14 @@ namespace DvS
                         selectedColor = 0;
                     }
 
-                    // Paths with fewer than two nodes are dropped. The index goes back to 0 after
-                    // each removal, so the scan restarts from the front.
+                    // Paths with fewer than two nodes are dropped. The index is stepped back after
+                    // each removal, so the path that moved into its slot is checked next.
                     for (int i = 0; i < Paths.Count; i++)
                     {
                         if (Paths[i].path.Count < 2)
                         {
                             Paths.RemoveAt(i);
-                            i = 0;
+                            i--;
                         }
 
 
@@ -1834,9 +1835,9 @@ namespace DvS
                                 // order. If the current name is missing, the search ends at Count
                                 // and one scroll step wraps back to 0.
                                 place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
-                                // Only an exact hit on Count wraps to 0. A step of 10 with Space
-                                // held can pass Count without being caught by this check.
-                                if (place == GameManager._Sprites.Values.Count)
+                                // Stepping past the last sprite, by one or by ten with Space held,
+                                // wraps to 0.
+                                if (place >= GameManager._Sprites.Values.Count)
                                 {
                                     place = 0;
                                 }
@@ -2688,31 +2689,26 @@ namespace DvS
                                 }
                                 if (_Keyboard.KeyPress(Keys.B))
                                 {
-                                    for (int i = 0; i < CopiedParralax.Count; i++)
+                                    for (int i = 0; i < Levels[SelectedLevel].ParralaxBackground.Count; i++)
                                     {
-                                        if (CopiedParralax[i].startTime >= millisecondsElapsed)
+                                        if (Levels[SelectedLevel].ParralaxBackground[i].startTime >= millisecondsElapsed)
                                         {
-                                            CopiedParralax[i].startTime += clipTimeDifference;
+                                            Levels[SelectedLevel].ParralaxBackground[i].startTime += clipTimeDifference;
                                         }
                                     }
-                                    for (int i = 0; i < CopiedSpawn.Count; i++)
+                                    for (int i = 0; i < Levels[SelectedLevel].Spawns.Count; i++)
                                     {
-                                        if (CopiedSpawn[i].millisecondsElapsed >= millisecondsElapsed)
+                                        if (Levels[SelectedLevel].Spawns[i].millisecondsElapsed >= millisecondsElapsed)
                                         {
-                                            CopiedSpawn[i].millisecondsElapsed += clipTimeDifference;
+                                            Levels[SelectedLevel].Spawns[i].millisecondsElapsed += clipTimeDifference;
                                         }
                                     }
                                     if (clipParralax)
                                     {
                                         for (int i = 0; i != CopiedParralax.Count; i++)
                                         {
-                                            CopiedParralax[i].startTime += millisecondsElapsed;
                                             Levels[SelectedLevel].ParralaxBackground.Add(new Parralax(CopiedParralax[i]));
-                                        }
-                                        foreach (Parralax par in CopiedParralax)
-                                        {
-                                            par.startTime += millisecondsElapsed;
-                                            Levels[SelectedLevel].ParralaxBackground.Add(new Parralax(par));
+                                            Levels[SelectedLevel].ParralaxBackground[Levels[SelectedLevel].ParralaxBackground.Count - 1].startTime = CopiedParralax[i].startTime + millisecondsElapsed;
                                         }
 
                                     }
@@ -2720,8 +2716,8 @@ namespace DvS
                                     {
                                         for (int i = 0; i != CopiedSpawn.Count; i++)
                                         {
-                                            CopiedSpawn[i].millisecondsElapsed += millisecondsElapsed;
                                             Levels[SelectedLevel].Spawns.Add(new Spawn(CopiedSpawn[i]));
+                                            Levels[SelectedLevel].Spawns[Levels[SelectedLevel].Spawns.Count - 1].millisecondsElapsed = CopiedSpawn[i].millisecondsElapsed + millisecondsElapsed;
                                         }
                                     }
                                 }

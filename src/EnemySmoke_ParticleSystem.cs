@@ -34,8 +34,8 @@ namespace DvS
             this.minInitialSpeed = 40;
             this.maxInitialSpeed = 50;
 
-            // Both bounds are zero, so the acceleration passed to p.Initialize below is always a
-            // zero vector.
+            // Both bounds are zero, so the acceleration passed to p.Initialize is always a zero
+            // vector; InitializeParticle then sets the slowdown.
             this.minAcceleration = 0.0f;
             this.maxAcceleration = 0.0f;
 
@@ -71,12 +71,7 @@ namespace DvS
         /// <param name="owner"></param>
         protected override void InitializeParticle(Particle p, Vector2 where, Player owner)
         {
-            // The base call runs first, so the acceleration line below uses the velocity and
-            // lifetime the base set.
             base.InitializeParticle(p, where, owner);
-            // The particles stop accelerating before they fade, instead of just
-            // disappearing. We control this by adjusting the acceleration.
-            p.Acceleration = -p.Velocity / p.Lifetime;
 
             // Compute a velocity by rotating our initial speed vector.
             Vector2 velocity = new Vector2(1, 0);
@@ -94,6 +89,10 @@ namespace DvS
             float rotationSpeed = Maths.RandomBetween(minRotationSpeed, maxRotationSpeed);
 
             p.Initialize(where, speed * velocity, acceleration * velocity, lifetime, scale, rotationSpeed, owner);
+            // The particles stop accelerating before they fade, instead of just
+            // disappearing. We control this by adjusting the acceleration, once Initialize
+            // has set the velocity and lifetime it uses.
+            p.Acceleration = -p.Velocity / p.Lifetime;
         }
         #endregion
     }

@@ -178,13 +178,12 @@ namespace DvS
         public virtual void Draw(GameTime gameTime)
         {
             // Direction - 3π/2 equals Direction + π/2 modulo a full turn. The sprite art is
-            // rotated a quarter turn from the direction used by Maths.pointOnACircle. Fade only
-            // scales green and blue, so a lower Fade tints the sprite red instead of making it
-            // transparent.
+            // rotated a quarter turn from the direction used by Maths.pointOnACircle. Fade scales
+            // every channel, alpha included, so a lower Fade makes the sprite more transparent.
             if (DirectionAlign == true)
-                AnimationFlyWeight.DrawRotated(gameTime, Location, SpriteEffects.None, 1.0f, new Color(255, (int)(Fade * 255), (int)(Fade * 255), 255), scale, Direction - (float)(3 * Math.PI / 2));
+                AnimationFlyWeight.DrawRotated(gameTime, Location, SpriteEffects.None, 1.0f, new Color((int)(Fade * 255), (int)(Fade * 255), (int)(Fade * 255), (int)(Fade * 255)), scale, Direction - (float)(3 * Math.PI / 2));
             else
-                AnimationFlyWeight.Draw(gameTime, Location, SpriteEffects.None, 1.0f, new Color(255, (int)(Fade * 255), (int)(Fade * 255), 255), scale);
+                AnimationFlyWeight.Draw(gameTime, Location, SpriteEffects.None, 1.0f, new Color((int)(Fade * 255), (int)(Fade * 255), (int)(Fade * 255), (int)(Fade * 255)), scale);
             
         }
 
@@ -195,9 +194,9 @@ namespace DvS
         /// <param name="shadowColor"></param>
         public virtual void DrawShadowed(GameTime gameTime, Color shadowColor)
         {
-            // The shadow uses Direction + 3π/2 where Draw uses - 3π/2. The two differ by a half
-            // turn, so a rotated shadow points opposite to its sprite. It is pushed 110 pixels
-            // down and shrunk to 75%.
+            // The shadow uses Direction + 3π/2, the turn EnemyEntity.Draw gives an aligned enemy;
+            // Entity.Draw uses - 3π/2, half a turn away. It is pushed 110 pixels down and shrunk
+            // to 75%.
             if (DirectionAlign == true)
                 AnimationFlyWeight.DrawRotated(gameTime, Location + new Vector2(0, 110), SpriteEffects.None, 1.0f, shadowColor, scale * 0.75f, Direction + (float)(3 * Math.PI / 2));
             else

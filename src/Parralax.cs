@@ -93,6 +93,7 @@ namespace DvS
         public Parralax(string name)
         {
             this.AnimationFlyWeight = new AnimationFlyWeight(name);
+            this.SpriteName = name;
         }
 
         public Parralax(Parralax copy)
@@ -223,7 +224,7 @@ namespace DvS
         {
             UpdateTimeInfo();
 
-            if(t > totalTime)
+            if(t > this.startTime + totalTime)
             {
                 return true;
             }
@@ -249,7 +250,7 @@ namespace DvS
                 else
                 {
                     float timeSinceSpawned = (milliseconds - this.startTime);
-                    float timeOfRepeatedPass = (((float)this.AnimationFlyWeight.Dimensions.Y) + Spacing)
+                    float timeOfRepeatedPass = (((float)this.AnimationFlyWeight.Dimensions.Y) * Scale + Spacing)
                         / Speed * 1000;
 
                     float timeToOffScreen = (720) / Speed * 1000;
@@ -259,11 +260,11 @@ namespace DvS
                     {
                         float adjustedTime = timeSinceSpawned - timeToOffScreen;
                         adjustedTime = adjustedTime % timeOfRepeatedPass;
-                        this.Location.Y = 720 - this.AnimationFlyWeight.Dimensions.Y + Speed * adjustedTime / 1000;
+                        this.Location.Y = 720 - this.AnimationFlyWeight.Dimensions.Y * Scale + Speed * adjustedTime / 1000;
                     }
                     else
                     {
-                        this.Location.Y = Speed * timeSinceSpawned/1000 - this.AnimationFlyWeight.Dimensions.Y;
+                        this.Location.Y = Speed * timeSinceSpawned/1000 - this.AnimationFlyWeight.Dimensions.Y * Scale;
                     }
                 }
             }
@@ -297,13 +298,13 @@ namespace DvS
                     // The endless layer draws three copies above Location and then fills downward
                     // past 720 plus one step, so wrapping never exposes a gap.
                     this.AnimationFlyWeight.DrawRotated(gameTime, new Vector2(this.Location.X, this.Location.Y - ((this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing) * 3), SpriteEffects.None,
-                        1f, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
+                        Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
                     this.AnimationFlyWeight.DrawRotated(gameTime, new Vector2(this.Location.X, this.Location.Y - ((this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing) * 2), SpriteEffects.None,
-                        1f, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
+                        Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
                     this.AnimationFlyWeight.DrawRotated(gameTime, new Vector2(this.Location.X, this.Location.Y - ((this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing)), SpriteEffects.None,
-                        1f, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
+                        Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
                     this.AnimationFlyWeight.DrawRotated(gameTime, Location, SpriteEffects.None,
-                        1f, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
+                        Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
                     
 
                     for (float i = (((float)this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing)

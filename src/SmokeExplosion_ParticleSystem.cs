@@ -42,16 +42,12 @@ namespace DvS
         }
 
         /// <summary>
-        /// The base setup runs first so its velocity and lifetime exist for the acceleration line
-        /// below.
+        /// The acceleration line runs after Initialize, so it uses the velocity and lifetime set
+        /// there.
         /// </summary>
         protected override void InitializeParticle(Particle p, Vector2 where, Player owner)
         {
             base.InitializeParticle(p, where, owner);
-
-            //use a different acceleration for the smoke
-
-            p.Acceleration = -p.Velocity / p.Lifetime;
 
             // Get a direction vector for the new particle: a unit vector
             // with random direction
@@ -69,7 +65,8 @@ namespace DvS
             // Pick some random values for our particle
             float velocity = Maths.RandomBetween(minInitialSpeed,
                 maxInitialSpeed);
-            // Min and max acceleration are both 0, so this always yields 0.
+            // Min and max acceleration are both 0, so this always yields 0; the smoke's own
+            // acceleration is set after Initialize.
             float acceleration = Maths.RandomBetween(minAcceleration,
                 maxAcceleration);
             float lifetime = Maths.RandomBetween(minLifetime, maxLifetime);
@@ -83,6 +80,10 @@ namespace DvS
             p.Initialize(
                 where, velocity * dir, acceleration * dir,
                 lifetime, scale, rotationSpeed, owner);
+
+            //use a different acceleration for the smoke
+
+            p.Acceleration = -p.Velocity / p.Lifetime;
         }
     }
 }

@@ -7,6 +7,7 @@ using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Threading;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Xunit;
 
@@ -266,6 +267,49 @@ namespace DvS.Tests
 
             Assert.Equal(2, level.ParralaxBackground.Count);
             Assert.True(level.ParralaxBackground[1].ActiveAtTime(90000));
+            Assert.False(level.ParralaxBackground[1].PastActiveTime(90000));
+        }
+
+        [Fact]
+        public void ScaledLayerJumpsToWhereItScrollsTo()
+        {
+            // The 720 px starfield at half size, 200 px/s, leaves the screen 3.6 s after it starts.
+            Parralax layer = new Parralax();
+            layer.Scale = 0.5f;
+            layer.Repeat = 2;
+            layer.JumpToTime(3600);
+            for (int i = 0; i < 250; i++)
+            {
+                layer.Update(Frame);
+            }
+            float scrolled = layer.Location.Y;
+
+            layer.JumpToTime(7600);
+            Assert.Equal(scrolled, layer.Location.Y, 0.5);
+        }
+
+        [Fact]
+        public void EndlessLayerDrawsEveryTileAtItsDepth()
+        {
+            // Level.Draw sorts by depth: a pink layer at 0.5 covers an endless Rage layer at 0.1.
+            Level level = new Level();
+            level.ParralaxBackground.Add(new Parralax("Rage", 0.1f, -1, 0f));
+            level.ParralaxBackground.Add(new Parralax("PinkSquare", 0.5f, 0, 0f));
+            level.ParralaxBackground[1].Location = Vector2.Zero;
+            level.ParralaxBackground.ForEach(layer => layer.Active = true);
+
+            GraphicsDevice device = fixture.Game.GraphicsDevice;
+            Color[] pixels = new Color[16 * 16];
+            using (RenderTarget2D target = new RenderTarget2D(device, 16, 16))
+            {
+                device.SetRenderTarget(target);
+                GameManager._SpriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
+                level.Draw(Frame);
+                GameManager._SpriteBatch.End();
+                device.SetRenderTarget(null);
+                target.GetData(pixels);
+            }
+            Assert.Equal(new Color(255, 105, 180), pixels[8 + 8 * 16]);
         }
 
         [Fact]
@@ -307,6 +351,48 @@ namespace DvS.Tests
 
             Assert.Equal(new[] { 5000f, 25000f }, level.Spawns.Select(s => s.millisecondsElapsed));
             Assert.Equal(2, level.ParralaxBackground.Count);
+        }
+
+        [Fact]
+        public void SectionInsertPushesLaterSpawnsOnAndInsertsTheClipOnce()
+        {
+            Level level = NewLevelIn("Spawn");
+            Clock = 5000;
+            Press(Keys.OemPlus);
+            Clock = 30000;
+            Press(Keys.OemPlus);
+            Mode("Parralax");
+            Clock = 5000;
+            Press(Keys.OemPlus);
+            Mode("Section Copy");
+            Clock = 0;
+            Press(Keys.A);
+            Clock = 10000;
+            Press(Keys.S);
+            Press(Keys.LeftControl, Keys.C);
+            Clock = 20000;
+            Press(Keys.LeftControl, Keys.B);
+            Assert.Equal(2, level.ParralaxBackground.Count);
+            Clock = 50000;
+            Press(Keys.LeftControl, Keys.V);
+
+            // The spawn at 30 s makes room for the 10 s clip; a later paste is still 5 s past its clock.
+            Assert.Equal(new[] { 5000f, 40000f, 25000f, 55000f }, level.Spawns.Select(s => s.millisecondsElapsed));
+            Assert.Equal(3, level.ParralaxBackground.Count);
+        }
+
+        [Fact]
+        public void SpriteScrolledPastTheLastWithSpaceHeldWrapsToTheFirst()
+        {
+            Level level = NewLevelIn("Spawn");
+            Press(Keys.OemPlus);
+            level.Spawns[0].EnemySprite = GameManager._Sprites.Keys.Last();
+            // One wheel notch up since the last editor frame; Space makes it ten sprites.
+            MouseState mouse = Mouse.GetState();
+            Set("mouseState", new MouseState(mouse.X, mouse.Y, mouse.ScrollWheelValue - 120, mouse.LeftButton, mouse.MiddleButton, mouse.RightButton, mouse.XButton1, mouse.XButton2));
+            Press(Keys.G, Keys.Space);
+
+            Assert.Equal(GameManager._Sprites.Keys.First(), level.Spawns[0].EnemySprite);
         }
 
         [Fact]

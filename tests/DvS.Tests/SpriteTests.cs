@@ -168,6 +168,29 @@ namespace DvS.Tests
         }
 
         [Fact]
+        public void FadedEntityIsDrawnSeeThrough()
+        {
+            Register("SpriteTests.White", 1, 1, (frame, x, y) => Color.White);
+            Entity entity = new Entity(Vector2.Zero, "SpriteTests.White", 0);
+            entity.Fade = 0.5f;
+
+            GraphicsDevice device = fixture.Game.GraphicsDevice;
+            Color[] pixels = new Color[FrameSize * FrameSize];
+            using (RenderTarget2D target = new RenderTarget2D(device, FrameSize, FrameSize))
+            {
+                device.SetRenderTarget(target);
+                device.Clear(Color.Black);
+                GameManager._SpriteBatch.Begin(SpriteSortMode.Immediate, BlendState.AlphaBlend);
+                entity.Draw(new GameTime());
+                GameManager._SpriteBatch.End();
+                device.SetRenderTarget(null);
+                target.GetData(pixels);
+            }
+            // Half of the white over the black, not red.
+            Assert.Equal(new Color(127, 127, 127), pixels[0]);
+        }
+
+        [Fact]
         public void ParticlesDieAfterTheirLifetime()
         {
             // The Tandem dots live exactly 0.2 s, one per effect.
@@ -181,6 +204,19 @@ namespace DvS.Tests
 
             system.Update(Seconds(0.1));
             Assert.Equal(0, system.Particles.Count(p => p.Active));
+        }
+
+        [Fact]
+        public void SmokePuffsSlowDownAsTheyFade()
+        {
+            ParticleSystem system = GameManager.SmokeExplosion_ParticleSystem;
+            system.Update(Seconds(10));
+            system.AddParticles(new Vector2(100, 100));
+            Particle[] puffs = system.Particles.Where(p => p.Active).ToArray();
+            float[] speeds = puffs.Select(p => p.Velocity.Length()).ToArray();
+
+            system.Update(Seconds(0.5));
+            Assert.All(puffs.Zip(speeds), puff => Assert.True(puff.First.Velocity.Length() < puff.Second));
         }
     }
 }
