@@ -444,9 +444,9 @@ namespace DvS
         }
 
         /// <summary>
-        /// Advances one frame along the path: speed easing, fade, node arrival and scaling; Update
-        /// updates the weapon. If the current node's wait time has not elapsed, position and heading
-        /// are rolled back at the end, so the ship holds still while everything else still updates.
+        /// Advances one frame along the path: speed easing, fade, node arrival, scaling and weapon
+        /// update. If the current node's wait time has not elapsed, position and heading are rolled
+        /// back at the end, so the ship holds still while everything else still updates.
         /// </summary>
         public virtual void Pathing(GameTime gameTime)
         {
@@ -613,6 +613,11 @@ namespace DvS
                     scale -= scaleChange * (float)gameTime.ElapsedGameTime.TotalSeconds;
                 }
 
+            }
+
+            if (CurrentWeapon != null)
+            {
+                CurrentWeapon.Update(gameTime);
             }
 
             if (timeWaited < waitTime)
@@ -909,6 +914,7 @@ namespace DvS
         }
         public override void Update(GameTime gameTime)
         {
+            bool pathed = false;
             if (AnimationFlyWeight.SpriteName == "LWWall")
             {
                 PlayHover();
@@ -957,7 +963,10 @@ namespace DvS
                     // The path has priority while nodes remain or no AI exists. After the last
                     // node, the AI routine drives the ship.
                     if (aiDelegate == null || DestinationNode < PathingNodes.Count)
+                    {
                         Pathing(gameTime);
+                        pathed = true;
+                    }
                     else if (aiDelegate != null)
                         aiDelegate.Invoke(this, gameTime);
                 }
@@ -966,7 +975,8 @@ namespace DvS
                 else
                     Location += Maths.pointOnACircle(Speed, Direction);
 
-                if (CurrentWeapon != null)
+                // Pathing updates the weapon itself.
+                if (CurrentWeapon != null && !pathed)
                     CurrentWeapon.Update(gameTime);
             }
             else
