@@ -333,6 +333,17 @@ namespace DvS.Tests
             Assert.Equal(60000 - (mouse.Y + 32) / 10 * 1000, level.Zones.Single().startTime);
         }
 
+        /// <summary>Section Copy: A marks 0 s, S marks 10 s, Ctrl+C copies what lies between.</summary>
+        private static void CopySectionFromZeroToTenSeconds()
+        {
+            Mode("Section Copy");
+            Clock = 0;
+            Press(Keys.A);
+            Clock = 10000;
+            Press(Keys.S);
+            Press(Keys.LeftControl, Keys.C);
+        }
+
         [Fact]
         public void SectionCopyPastesSpawnsAndLayersOnceAtTheClock()
         {
@@ -341,12 +352,7 @@ namespace DvS.Tests
             Press(Keys.OemPlus);
             Mode("Parralax");
             Press(Keys.OemPlus);
-            Mode("Section Copy");
-            Clock = 0;
-            Press(Keys.A);
-            Clock = 10000;
-            Press(Keys.S);
-            Press(Keys.LeftControl, Keys.C);
+            CopySectionFromZeroToTenSeconds();
             Clock = 20000;
             Press(Keys.LeftControl, Keys.V);
 
@@ -365,12 +371,7 @@ namespace DvS.Tests
             Mode("Parralax");
             Clock = 5000;
             Press(Keys.OemPlus);
-            Mode("Section Copy");
-            Clock = 0;
-            Press(Keys.A);
-            Clock = 10000;
-            Press(Keys.S);
-            Press(Keys.LeftControl, Keys.C);
+            CopySectionFromZeroToTenSeconds();
             Clock = 20000;
             Press(Keys.LeftControl, Keys.B);
             Assert.Equal(2, level.ParralaxBackground.Count);

@@ -42,7 +42,7 @@ namespace DvS.Tests
             GameManager.InitGame();
         }
 
-        private static void StartPlay(params int[] players)
+        internal static void StartPlay(params int[] players)
         {
             GameManager.InitGame();
             // A menu frame reads the pads first, as the select screen does; a pad not yet read
@@ -57,7 +57,7 @@ namespace DvS.Tests
             LevelManager.inProgressLevel = null;
         }
 
-        private static void Steps(int count, Action eachFrame)
+        internal static void Steps(int count, Action eachFrame)
         {
             for (int i = 0; i < count; i++)
             {

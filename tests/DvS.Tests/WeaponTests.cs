@@ -15,8 +15,6 @@ namespace DvS.Tests
     [Collection("Game")]
     public class WeaponTests : IDisposable
     {
-        private static readonly GameTime Frame = new GameTime(TimeSpan.Zero, TimeSpan.FromMilliseconds(16));
-
         public WeaponTests(GameFixture fixture)
         {
         }
@@ -29,23 +27,8 @@ namespace DvS.Tests
 
         private static Player StartPlay()
         {
-            GameManager.InitGame();
-            // A menu frame reads the pads first, as the select screen does.
-            GameManager.Update(Frame);
-            GameManager.Players[0].Active = true;
-            GameManager.Players[0].SelectedDragon = "Dragon1";
-            GameManager.StartGamePlay();
-            LevelManager.inProgressLevel = null;
+            PlayTests.StartPlay(0);
             return GameManager.Players[0];
-        }
-
-        private static void Steps(int count)
-        {
-            for (int i = 0; i < count; i++)
-            {
-                GameManager.Update(Frame);
-                CollisionHandler.CheckCollision(Frame);
-            }
         }
 
         /// <summary>Enemies whose middles lie straight above the dragon's firing point, this far up.</summary>
@@ -126,9 +109,9 @@ namespace DvS.Tests
             EntityManager.AddProjectileEntity(turret);
             SoundEffectInstance sound = (SoundEffectInstance)typeof(Projectile_Turret).GetField("fti", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(turret);
 
-            Steps(10);
+            PlayTests.Steps(10, () => { });
             Assert.Equal(SoundState.Playing, sound.State);
-            Steps(440);
+            PlayTests.Steps(440, () => { });
 
             Assert.DoesNotContain(turret, EntityManager.Projectiles);
             Assert.Equal(SoundState.Stopped, sound.State);
