@@ -63,7 +63,7 @@ namespace DvS
 
         public double GracePeriod = 0.0f;
         public bool IsInvincible = false;
-        public bool Hello;
+        public bool WasHit;
 
         public bool IsBursting = false;
 
@@ -98,16 +98,16 @@ namespace DvS
         public Entity Avatar;//This players Avatar in game
 
         /// <summary>
-        /// Hello and IsInvincible together stop a second hit from costing another life before the
+        /// WasHit and IsInvincible together stop a second hit from costing another life before the
         /// grace period ends.
         /// </summary>
         public void Respawn()
         {
-            if (IsInvincible == false && Hello == false)
+            if (IsInvincible == false && WasHit == false)
             {
                 GameManager._audio.PlaySound("Dead_Dragon", 1.0f);
                 IsInvincible = true;
-                Hello = true;
+                WasHit = true;
                 GracePeriod = 5000;
                 lives--;
                 // The active weapon is keyed by the two selected breath flags combined with OR.
@@ -166,7 +166,7 @@ namespace DvS
         public void Update(GameTime gameTime)//Everythign else
         {
             // While no hit is pending the grace period is kept at 5000 ms ready for the next hit.
-            if (Hello == false && IsInvincible == false)
+            if (WasHit == false && IsInvincible == false)
             {
                 GracePeriod = 5000;
             }
@@ -181,7 +181,7 @@ namespace DvS
                         if (p.GracePeriod <= 0)
                         {
                             p.IsInvincible = false;
-                            p.Hello = false;
+                            p.WasHit = false;
                         }
                         if (p.Avatar != null)
                         {

@@ -295,7 +295,7 @@ namespace DvS.Tests
             // its grace period from the hit before has run out.
             player.lives = 1;
             player.IsInvincible = false;
-            player.Hello = false;
+            player.WasHit = false;
             player.GracePeriod = 0;
             player.Respawn();
             fixture.Frames(1);
