@@ -654,7 +654,7 @@ namespace DvS
         public void EquipNewWeapon(int breath)
         {
             BreathType breathEq = SelectedBreaths[0] | SelectedBreaths[1];
-            BreathType Breath = SelectedBreaths[0] | SelectedBreaths[1];
+            BreathType previousBreath = SelectedBreaths[0] | SelectedBreaths[1];
             Weapons[breathEq].UnEquip();
             SelectedBreathsStats.Add((BreathType)(int)Math.Pow(2.0, breath));
             // Newest breath goes to the front and the third is dropped, so the list always holds
@@ -667,7 +667,7 @@ namespace DvS
             MaxCoolDownTime = Weapons[breathEq].GetMaxCoolDown();
             // Compares references so the cooldown resets only when the equipped weapon actually
             // changed.
-            if ((object)Weapons[breathEq] != (object)Weapons[Breath])
+            if ((object)Weapons[breathEq] != (object)Weapons[previousBreath])
             {
                 Weapons[breathEq].ResetCoolDown();
             }
