@@ -667,7 +667,7 @@ namespace DvS
             MaxCoolDownTime = Weapons[breathEq].GetMaxCoolDown();
             // Compares references so the cooldown resets only when the equipped weapon actually
             // changed.
-            if ((object)Weapons[breathEq] != (object)Weapons[previousBreath])
+            if (Weapons[breathEq] != Weapons[previousBreath])
             {
                 Weapons[breathEq].ResetCoolDown();
             }
