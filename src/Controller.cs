@@ -21,7 +21,7 @@ namespace DvS
         /// <summary>
         /// Shared by every controller, because the field is static.
         /// </summary>
-        public static float dead = 0.2f;
+        public static float deadZone = 0.2f;
 
         /// <summary>
         /// Static, so a timed rumble on one controller sets the countdown for all of them; Update

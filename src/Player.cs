@@ -217,7 +217,7 @@ namespace DvS
             {
                 if (GameManager.Paused == false)
                 {
-                    if (controller.getThumbStickForce(ThumbStick.Left) > Controller.dead)
+                    if (controller.getThumbStickForce(ThumbStick.Left) > Controller.deadZone)
                     {
                         Avatar.Direction = controller.getThumbStickDirection(ThumbStick.Left);
 
