@@ -486,8 +486,8 @@ namespace DvS
                     if (GameManager.Players[i].Active) {
                         // The two selected breaths are OR-combined into one key, and that combined
                         // weapon's cooldown picks the HUD frame: gold when ready, blue otherwise.
-                        BreathType health = GameManager.Players[i].SelectedBreaths[0] | GameManager.Players[i].SelectedBreaths[1];
-                        if (GameManager.Players[i].Weapons[health].Cooldown == 0){
+                        BreathType breath = GameManager.Players[i].SelectedBreaths[0] | GameManager.Players[i].SelectedBreaths[1];
+                        if (GameManager.Players[i].Weapons[breath].Cooldown == 0){
                             // Each player's HUD shifts right by 928 px, so player 0 sits at x 130
                             // and player 1 at x 1058.
                             GameManager._Sprites["hubGold"].Draw(gameTime, new Vector2(130 + i * 928, 555)); //928
