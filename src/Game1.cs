@@ -337,7 +337,7 @@ namespace DvS
         //Sorts the highscore list and draws the top scores of the current level to the screen.
         //Only the scores made in the current level are shown.
         private void DrawHighScoresAfterLevelIsDone(GameTime gameTime){
-            Color myGold = new Color(234, 234, 234);
+            Color rowColor = new Color(234, 234, 234);
             // The list is re-sorted on every frame it is drawn, so the order the entries are
             // listed in follows HighScores' comparison.
             lock (GameManager._ListOfHighScores)
@@ -363,7 +363,7 @@ namespace DvS
                             HighScoreWrittenGamertag += 1;
                             height += 35;
                             m_tempVectorUI.Y = height;
-                            spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].GamerTag, m_tempVectorUI, myGold, 0, m_EmptyVector2,
+                            spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].GamerTag, m_tempVectorUI, rowColor, 0, m_EmptyVector2,
                                                    0.8f, SpriteEffects.None, 0);
                         }
                     }
@@ -386,7 +386,7 @@ namespace DvS
                             HighScoreWrittenScore += 1;
                             height += 35;
                             m_tempVectorUI.Y = height;
-                            spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].Score, m_tempVectorUI, myGold, 0,
+                            spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].Score, m_tempVectorUI, rowColor, 0,
                                                    m_EmptyVector2, 0.8f, SpriteEffects.None, 0);
                         }
                     }
@@ -405,7 +405,7 @@ namespace DvS
                              height += 35;
                              m_tempVectorUI.Y = height;
 
-                             spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].GamerTag, m_tempVectorUI, myGold, 0, m_EmptyVector2, 0.8f,
+                             spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].GamerTag, m_tempVectorUI, rowColor, 0, m_EmptyVector2, 0.8f,
                                                     SpriteEffects.None, 0);
                          }
                         if (HighScoreWrittenGamertag == 10)
@@ -423,7 +423,7 @@ namespace DvS
                             height += 35;
                             m_tempVectorUI.Y = height;
 
-                            spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].Score, m_tempVectorUI, myGold, 0, m_EmptyVector2, 0.8f,
+                            spriteBatch.DrawString(font, "" + GameManager._ListOfHighScores[i].Score, m_tempVectorUI, rowColor, 0, m_EmptyVector2, 0.8f,
                                                    SpriteEffects.None, 0);
                         }
                         if (HighScoreWrittenScore == 10)
