@@ -36,7 +36,7 @@ namespace DvS
         private Song _currentSong;
         private Dictionary<string, Song> _songs = new Dictionary<string, Song>();
         private Dictionary<string, SoundEffect> _sounds = new Dictionary<string, SoundEffect>();
-        private Dictionary<string, int> _pSounds = new Dictionary<string, int>();
+        private Dictionary<string, int> _playingSoundCounts = new Dictionary<string, int>();
         private SoundEffectInstance[] _playingSounds = new SoundEffectInstance[MaxSounds];
 
         private bool _isMusicPaused;
@@ -374,16 +374,16 @@ namespace DvS
             if (soundName == "Enemy_Ship")
             {
                 int count;
-                if (_pSounds.TryGetValue(soundName, out count) == false)
+                if (_playingSoundCounts.TryGetValue(soundName, out count) == false)
                 {
-                    _pSounds.Add(soundName, 1);
+                    _playingSoundCounts.Add(soundName, 1);
                 }
                 else
                 {
-                    if (_pSounds[soundName] >= 3)
+                    if (_playingSoundCounts[soundName] >= 3)
                         return;
 
-                    _pSounds[soundName]++;
+                    _playingSoundCounts[soundName]++;
                 }
             }
 
@@ -412,8 +412,8 @@ namespace DvS
         public void StopSound(string soundName)
         {
             int count;
-            if (_pSounds.TryGetValue(soundName, out count))
-                _pSounds[soundName]--;
+            if (_playingSoundCounts.TryGetValue(soundName, out count))
+                _playingSoundCounts[soundName]--;
         }
 
         /// <summary>
