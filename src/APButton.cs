@@ -74,16 +74,16 @@ namespace DvS
         /// </summary>
         public override void Draw(GameTime gameTime, Vector2 ContainerPos)
         {
-            Color text = GameManager._Themes[ThemeName].Normal;
+            Color textColor = GameManager._Themes[ThemeName].Normal;
             button.gotoAnim("Up");
             if (pressed == true)//shows off pressed
             {
-                text = GameManager._Themes[ThemeName].Pressed;
+                textColor = GameManager._Themes[ThemeName].Pressed;
                 button.gotoAnim("Down");
             }
             if (selected)
             {
-               text = GameManager._Themes[ThemeName].Selected;
+               textColor = GameManager._Themes[ThemeName].Selected;
                button.gotoAnim("Selected");
             }
             else
@@ -97,11 +97,11 @@ namespace DvS
             {
                 // Centres the text on the button by offsetting half the button size and
                 // subtracting half the measured text size.
-                GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts[GameManager._Themes[ThemeName].FontName], Text, this.Position + ContainerPos + button.Dimensions/2 - (GameManager._SpriteFonts[GameManager._Themes[ThemeName].FontName].MeasureString(Text) / 2), text);
+                GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts[GameManager._Themes[ThemeName].FontName], Text, this.Position + ContainerPos + button.Dimensions/2 - (GameManager._SpriteFonts[GameManager._Themes[ThemeName].FontName].MeasureString(Text) / 2), textColor);
             }
             else
             {
-                GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts[GameManager._Themes[ThemeName].FontName], Text, this.Position + ContainerPos, text);
+                GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts[GameManager._Themes[ThemeName].FontName], Text, this.Position + ContainerPos, textColor);
             }
         }
 
