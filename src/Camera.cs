@@ -75,7 +75,7 @@ namespace DvS
             }
 
             // Straight alpha, as the batch blends NonPremultiplied.
-            GameManager.DrawRectangle(gameTime, Vector2.Zero, new Vector2(1280, 720), new Color((int)flashColor.R, flashColor.G, flashColor.B, (int)(flashColor.A * strength)));
+            GameManager.DrawRectangle(gameTime, Vector2.Zero, new Vector2(1280, 720), new Color(flashColor.R, flashColor.G, flashColor.B, (int)(flashColor.A * strength)));
         }
     }
 }
