@@ -127,7 +127,7 @@ namespace DvS
 
         public static string CurrentLevelName;
 
-        #region B. Effects
+        #region Effects
         public static Fireball_Explosion_ParticleSystem Fireball_Explosion_ParticleSystem;
         public static Fireball_Smoke_ParticleSystem Fireball_Smoke_ParticleSystem;
         public static Flamethrower_ParticleSystem Flamethrower_ParticleSystem;
