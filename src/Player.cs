@@ -63,7 +63,7 @@ namespace DvS
 
         public double GracePeriod = 0.0f;
         public bool IsInvincible = false;
-        public bool Hello;
+        public bool WasHit;
 
         public bool IsBursting = false;
 
@@ -98,16 +98,16 @@ namespace DvS
         public Entity Avatar;//This players Avatar in game
 
         /// <summary>
-        /// Hello and IsInvincible together stop a second hit from costing another life before the
+        /// WasHit and IsInvincible together stop a second hit from costing another life before the
         /// grace period ends.
         /// </summary>
         public void Respawn()
         {
-            if (IsInvincible == false && Hello == false)
+            if (IsInvincible == false && WasHit == false)
             {
                 GameManager._audio.PlaySound("Dead_Dragon", 1.0f);
                 IsInvincible = true;
-                Hello = true;
+                WasHit = true;
                 GracePeriod = 5000;
                 lives--;
                 // The active weapon is keyed by the two selected breath flags combined with OR.
@@ -166,7 +166,7 @@ namespace DvS
         public void Update(GameTime gameTime)//Everythign else
         {
             // While no hit is pending the grace period is kept at 5000 ms ready for the next hit.
-            if (Hello == false && IsInvincible == false)
+            if (WasHit == false && IsInvincible == false)
             {
                 GracePeriod = 5000;
             }
@@ -181,7 +181,7 @@ namespace DvS
                         if (p.GracePeriod <= 0)
                         {
                             p.IsInvincible = false;
-                            p.Hello = false;
+                            p.WasHit = false;
                         }
                         if (p.Avatar != null)
                         {
@@ -217,7 +217,7 @@ namespace DvS
             {
                 if (GameManager.Paused == false)
                 {
-                    if (controller.getThumbStickForce(ThumbStick.Left) > Controller.dead)
+                    if (controller.getThumbStickForce(ThumbStick.Left) > Controller.deadZone)
                     {
                         Avatar.Direction = controller.getThumbStickDirection(ThumbStick.Left);
 
@@ -654,7 +654,7 @@ namespace DvS
         public void EquipNewWeapon(int breath)
         {
             BreathType breathEq = SelectedBreaths[0] | SelectedBreaths[1];
-            BreathType Breath = SelectedBreaths[0] | SelectedBreaths[1];
+            BreathType previousBreath = SelectedBreaths[0] | SelectedBreaths[1];
             Weapons[breathEq].UnEquip();
             SelectedBreathsStats.Add((BreathType)(int)Math.Pow(2.0, breath));
             // Newest breath goes to the front and the third is dropped, so the list always holds
@@ -667,7 +667,7 @@ namespace DvS
             MaxCoolDownTime = Weapons[breathEq].GetMaxCoolDown();
             // Compares references so the cooldown resets only when the equipped weapon actually
             // changed.
-            if ((object)Weapons[breathEq] != (object)Weapons[Breath])
+            if (Weapons[breathEq] != Weapons[previousBreath])
             {
                 Weapons[breathEq].ResetCoolDown();
             }
