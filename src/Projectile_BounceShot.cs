@@ -59,7 +59,7 @@ namespace DvS
                 return;
             }
             EnemyEntity NewTarget = null;
-            float FurthestEnemy = 0;
+            float ClosestDistance = 0;
             float Distance = 0;
             for (int i = 0; i != EntityManager.Enemies.Count; i++)
             {
@@ -69,10 +69,10 @@ namespace DvS
                     // corner, not its centre.
                     Vector2.Distance(ref LastJumpLocation, ref EntityManager.Enemies[i].Location, out Distance);
                     if (Distance < 300)
-                        if (NewTarget == null || Distance < FurthestEnemy)
+                        if (NewTarget == null || Distance < ClosestDistance)
                         {
                             NewTarget = EntityManager.Enemies[i];
-                            FurthestEnemy = Distance;
+                            ClosestDistance = Distance;
                         }
                 }
             }

@@ -50,7 +50,7 @@ namespace DvS
                 return;
             }
             EnemyEntity Target = null;
-            float FurthestEnemy = 0;
+            float ClosestDistance = 0;
             Distance = 0;
             for (int i = 0; i != EntityManager.Enemies.Count; i++)
             {
@@ -59,10 +59,10 @@ namespace DvS
                 {
                     Vector2.Distance(ref LastJumpLocation,ref EntityManager.Enemies[i].Location, out Distance);
                     if (Distance < 600)
-                        if (Target == null || Distance < FurthestEnemy)
+                        if (Target == null || Distance < ClosestDistance)
                         {
                             Target = EntityManager.Enemies[i];
-                            FurthestEnemy = Distance;
+                            ClosestDistance = Distance;
                         }
                 }
             }
