@@ -9,7 +9,7 @@ namespace DvS
     public class Projectile_TandemRelease : ProjectileEntity
     {
         public float rotation;
-        int HasHitADude;
+        int HitCount;
 
         public Projectile_TandemRelease(Player owner, Vector2 location, AnimationFlyWeight EnemyFlyWeight, float rot)
             : base(owner, location)
@@ -20,10 +20,10 @@ namespace DvS
 
         public override void OnHit()
         {
-            HasHitADude += 1;
+            HitCount += 1;
             // An exact match, so it is removed on hit number WeaponLevel, e.g. level 3 gives three
             // hits.
-            if (HasHitADude == Owner.WeaponLevel)
+            if (HitCount == Owner.WeaponLevel)
                 base.OnHit();
         }
         public override void Draw(GameTime gameTime)
