@@ -38,15 +38,15 @@ namespace DvS
         public override void Update(GameTime gameTime)
         {
             
-            Vector2 location = Maths.pointOnACircle(Speed, Direction);
+            Vector2 velocity = Maths.pointOnACircle(Speed, Direction);
             float distance = Maths.distance(Owner.Avatar.FiringLocation, Location + AnimationFlyWeight.SpriteMiddle);
             float rotation = Maths.angle(Location + AnimationFlyWeight.SpriteMiddle, Owner.Avatar.FiringLocation);
             // The pull grows with distance, 1% per frame, e.g. 200 pixels gives 2.
             float newspeed = 0.01f * distance;
             Vector2 followplayer = Maths.pointOnACircle(newspeed, rotation);
-            Vector2 newLocation = location + followplayer;
-            Speed = Maths.distance(Location, Location + newLocation);
-            Direction = Maths.angle(Location, Location + newLocation);
+            Vector2 newVelocity = velocity + followplayer;
+            Speed = Maths.distance(Location, Location + newVelocity);
+            Direction = Maths.angle(Location, Location + newVelocity);
             // Caps the combined speed at 30 pixels per frame so fast player moves do not fling it.
             if (Speed > 30)
                 Speed = 30;
