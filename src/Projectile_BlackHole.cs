@@ -104,7 +104,7 @@ namespace DvS
                                 // 1.5708 rad.
                                 float angle = Maths.AngleToTarget(EntityManager.Enemies[i].Location, Location) * 0.017453292f;
                                 EntityManager.Enemies[i].Location += Maths.pointOnACircle((float)(100 * gameTime.ElapsedGameTime.TotalSeconds), angle);
-                                EntityManager.Enemies[i].Direction = (float)(ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(EntityManager.Enemies[i].Location, Location)));
+                                EntityManager.Enemies[i].Direction = ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(EntityManager.Enemies[i].Location, Location));
                                 EntityManager.Enemies[i].Speed = 5;
 
                                 if (distance < 40)
@@ -123,7 +123,7 @@ namespace DvS
                             {
                                 float angle = Maths.AngleToTarget(EntityManager.EnemyProjectiles[i].Location, Location) * 0.017453292f;
                                 EntityManager.EnemyProjectiles[i].Location += Maths.pointOnACircle((float)(100 * gameTime.ElapsedGameTime.TotalSeconds), angle);
-                                EntityManager.EnemyProjectiles[i].Direction = (float)(ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(EntityManager.EnemyProjectiles[i].Location, Location)));
+                                EntityManager.EnemyProjectiles[i].Direction = ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(EntityManager.EnemyProjectiles[i].Location, Location));
                                 EntityManager.EnemyProjectiles[i].Speed = 7;
 
                                 if (distance < 50)

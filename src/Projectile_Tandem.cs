@@ -33,7 +33,7 @@ namespace DvS
 
             // Fits the spark to the enemy's larger side, e.g. 96 by 48 gives 1.5 against a
             // 64-pixel base.
-            scale = (float)maxSize / 64;
+            scale = maxSize / 64;
         }
         public override void Update(GameTime gameTime)
         {

@@ -63,7 +63,7 @@ namespace DvS
                     foundTarget = true;
                     // AngleToTarget returns degrees and is converted to radians for the new
                     // projectile's direction.
-                    float angleToTarget = (float)ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Location, target.Location + target.AnimationFlyWeight.SpriteMiddle));
+                    float angleToTarget = ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Location, target.Location + target.AnimationFlyWeight.SpriteMiddle));
                     EntityManager.AddProjectileEntity(new ProjectileEntity(Owner, TurretsLocation + AnimationFlyWeight.SpriteMiddle, angleToTarget, 10) { ID = 7565 });
                     GameManager._audio.PlaySound("EnemyFire1", 0.5f);
                     // The timer resets only after firing, so with no enemies the turret checks

@@ -88,7 +88,7 @@ namespace DvS
 
                     for (int a = 2; a < distance1; a += 2)
                     {
-                        Vector2 loc = new Vector2((float)Maths.RandomBetween(-1, 1), (float)Maths.RandomBetween(-1, 1));
+                        Vector2 loc = new Vector2(Maths.RandomBetween(-1, 1), Maths.RandomBetween(-1, 1));
                     }
                 }
             }

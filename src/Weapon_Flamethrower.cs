@@ -22,7 +22,7 @@ namespace DvS
             {
                 // Five flames per tick spread from 243 to about 294.6 degrees (0.9 rad wide), at
                 // speeds from 10 to 11.5.
-                Projectile_Flame Flame = new Projectile_Flame(Owner, Owner.Avatar.FiringLocation, (float)(270 - 27) * (float)(Math.PI / 180) + ((float)Maths.random.NextDouble() * 0.9f), 10 + ((float)Maths.random.NextDouble() * 1.5f));
+                Projectile_Flame Flame = new Projectile_Flame(Owner, Owner.Avatar.FiringLocation, (270 - 27) * (float)(Math.PI / 180) + ((float)Maths.random.NextDouble() * 0.9f), 10 + ((float)Maths.random.NextDouble() * 1.5f));
                 EntityManager.AddProjectileEntity(Flame);
             }
         }
