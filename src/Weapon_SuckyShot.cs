@@ -197,11 +197,8 @@ namespace DvS
                         Projectile_BombRelease projectile = new Projectile_BombRelease(Owner, enemiesAddedInOrder.ElementAt(i).Value.Location, enemiesAddedInOrder.ElementAt(i).Value.AnimationFlyWeight, angle + (float)Math.PI);
                         projectile.Collidable = false;
                         EntityManager.Add(projectile);
-                        {
-                            var v = enemiesAddedInOrder.ElementAt(i);
-                            v.Value.Invulnerable = false;
-                            enemiesAddedInOrder.ElementAt(i).Value.OnHit(Owner);
-                        }
+                        enemiesAddedInOrder.ElementAt(i).Value.Invulnerable = false;
+                        enemiesAddedInOrder.ElementAt(i).Value.OnHit(Owner);
                         projectile.ID = 500;
                         projectiles.Add(projectile);
 
