@@ -1163,7 +1163,7 @@ namespace DvS
                                 // The scroll-wheel delta comes in multiples of 120 per notch, so
                                 // dividing by 120 gives notches. For example, one notch up with
                                 // Space held gives 1 × 10 × 0.01 = 0.1 added to Speed.
-                                pathingNode.Speed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f;
+                                pathingNode.Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
                                 if (pathingNode.Speed < 0)
                                 {
                                     pathingNode.Speed = 0;
@@ -1181,11 +1181,11 @@ namespace DvS
                             {
                                 // Whole notches are added to LoopNode with no clamp, so it can go
                                 // negative.
-                                pathingNode.LoopNode += (int)(mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
+                                pathingNode.LoopNode += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
                             }
                             if (_Keyboard.KeyDown(Keys.G))
                             {
-                                selectedColor = selectedColor + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120);
+                                selectedColor = selectedColor + (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
                                 if (selectedColor >= colors.Count)
                                 {
                                     selectedColor = 0;
@@ -1200,7 +1200,7 @@ namespace DvS
                             {
                                 // The template step is 0.1π per notch, while the per-node step
                                 // below is 0.01π per notch.
-                                pathingNode.turnSpeed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f * (float)Math.PI;
+                                pathingNode.turnSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f * (float)Math.PI;
                                 if (pathingNode.turnSpeed < 0)
                                 {
                                     pathingNode.turnSpeed = 0;
@@ -1212,7 +1212,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.K))
                             {
-                                pathingNode.fadeRate += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                pathingNode.fadeRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (pathingNode.fadeRate < 0)
                                 {
                                     pathingNode.fadeRate = 0;
@@ -1220,7 +1220,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.L))
                             {
-                                pathingNode.Wait += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                pathingNode.Wait += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (pathingNode.Wait < 0)
                                 {
                                     pathingNode.Wait = 0;
@@ -1228,7 +1228,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.Z))
                             {
-                                pathingNode.Acceleration += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                pathingNode.Acceleration += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (pathingNode.Acceleration < 0)
                                 {
                                     pathingNode.Acceleration = 0;
@@ -1249,7 +1249,7 @@ namespace DvS
                         {
                             if (_Keyboard.KeyDown(Keys.A))
                             {
-                                Paths[workingPath].path[workingNode].Speed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Paths[workingPath].path[workingNode].Speed < 0)
                                 {
                                     Paths[workingPath].path[workingNode].Speed = 0;
@@ -1265,11 +1265,11 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.F))
                             {
-                                Paths[workingPath].path[workingNode].LoopNode += (int)(mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
+                                Paths[workingPath].path[workingNode].LoopNode += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
                             }
                             if (_Keyboard.KeyDown(Keys.G))
                             {
-                                selectedColor = selectedColor + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120);
+                                selectedColor = selectedColor + (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
                                 if (selectedColor >= colors.Count)
                                 {
                                     selectedColor = 0;
@@ -1282,7 +1282,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.H))
                             {
-                                Paths[workingPath].path[workingNode].turnSpeed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f * (float)Math.PI;
+                                Paths[workingPath].path[workingNode].turnSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f * (float)Math.PI;
                                 if (Paths[workingPath].path[workingNode].turnSpeed < 0)
                                 {
                                     Paths[workingPath].path[workingNode].turnSpeed = 0;
@@ -1294,7 +1294,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.K))
                             {
-                                Paths[workingPath].path[workingNode].fadeRate += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].fadeRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Paths[workingPath].path[workingNode].fadeRate < 0)
                                 {
                                     Paths[workingPath].path[workingNode].fadeRate = 0;
@@ -1302,7 +1302,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.L))
                             {
-                                Paths[workingPath].path[workingNode].Wait += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Wait += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Paths[workingPath].path[workingNode].Wait < 0)
                                 {
                                     Paths[workingPath].path[workingNode].Wait = 0;
@@ -1310,7 +1310,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.Z))
                             {
-                                Paths[workingPath].path[workingNode].Acceleration += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Acceleration += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Paths[workingPath].path[workingNode].Acceleration < 0)
                                 {
                                     Paths[workingPath].path[workingNode].Acceleration = 0;
@@ -1318,7 +1318,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.B))
                             {
-                                Paths[workingPath].path[workingNode].Size += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Size += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 // Size snaps to 0 once it falls below 0.1, while SizeChange is
                                 // held at a minimum of 0.1.
                                 if (Paths[workingPath].path[workingNode].Size < 0.1f)
@@ -1328,7 +1328,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.N))
                             {
-                                Paths[workingPath].path[workingNode].SizeChange += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].SizeChange += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Paths[workingPath].path[workingNode].SizeChange < 0.1f)
                                 {
                                     Paths[workingPath].path[workingNode].SizeChange = .1f;
@@ -1475,7 +1475,7 @@ namespace DvS
                         }
                         if (_Keyboard.KeyDown(Keys.LeftControl))//Enemy Spawn Frequency
                         {
-                            enemyFrequency += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.05f;
+                            enemyFrequency += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.05f;
                             if (enemyFrequency < 0)
                             {
                                 enemyFrequency = 0;
@@ -1576,7 +1576,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.Q))
                             {
                                 DestroyEnemies();
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].Scale += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].Scale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].GenerateSpawnMap();
                                 JumpToTime();
                             }
@@ -1649,7 +1649,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.Y))
                             {
                                 DestroyEnemies();
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale < 0.1f)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale = .1f;
@@ -1661,7 +1661,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.P))
                             {
                                 DestroyEnemies();
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale < 0.1f)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale = .1f;
@@ -1677,7 +1677,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.U) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].spawnRate += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].spawnRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].GenerateSpawnMap();
                                 DestroyEnemies();
                                 JumpToTime();
@@ -1750,7 +1750,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.S) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale < 0.1f)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale = .1f;
@@ -1767,7 +1767,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.A))
                             {
-                                selectedColor = selectedColor + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120);
+                                selectedColor = selectedColor + (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120;
                                 if (selectedColor >= colors.Count)
                                 {
                                     selectedColor = 0;
@@ -1889,7 +1889,7 @@ namespace DvS
                                 // A spawn's start time moves in the same frame-sized steps as the
                                 // global scrub. Its counters are then reset as JumpToTime does, so
                                 // the preview restarts cleanly from the new start.
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].millisecondsElapsed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * (16.666666f * timeFactor);
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].millisecondsElapsed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
                                 DestroyEnemies();
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].Spawned = 0;
                                 // sinceLastSpawn is set to spawnRate so that the first enemy is
@@ -2102,7 +2102,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.A))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth < 0.01f)
                                 {
                                     Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth = 0.01f;
@@ -2112,7 +2112,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.S))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Speed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor;
 
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Speed < 1)
                                 {
@@ -2135,13 +2135,13 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.F))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Spacing += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Spacing += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor;
                                 Levels[SelectedLevel].ParralaxBackground[selectedParralax].UpdateTimeInfo();
                                 Levels[SelectedLevel].ParralaxBackground[selectedParralax].JumpToTime(millisecondsElapsed);
                             }
                             if (_Keyboard.KeyDown(Keys.J))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale < 0.1f)
                                 {
                                     Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale = .1f;
@@ -2149,7 +2149,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.K))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].rotation += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].rotation += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
 
                             }
 
@@ -2198,7 +2198,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.LeftControl))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].startTime += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * (16.666666f * timeFactor);
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].startTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
                                 Levels[SelectedLevel].ParralaxBackground[selectedParralax].UpdateTimeInfo();
                                 JumpToTime();
                             }
@@ -2296,7 +2296,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.A) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Music[selectedMusic].fadeInTime += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Music[selectedMusic].fadeInTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Levels[SelectedLevel].Music[selectedMusic].fadeInTime < 0)
                                 {
                                     Levels[SelectedLevel].Music[selectedMusic].fadeInTime = 0;
@@ -2304,7 +2304,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.S) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Music[selectedMusic].fadeOut += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Music[selectedMusic].fadeOut += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                                 if (Levels[SelectedLevel].Music[selectedMusic].fadeOut < 0)
                                 {
                                     Levels[SelectedLevel].Music[selectedMusic].fadeOut = 0;
@@ -2344,7 +2344,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.LeftAlt) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Warps[selectedWarp].WarpTime += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * (16.666666f * timeFactor);
+                                Levels[SelectedLevel].Warps[selectedWarp].WarpTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
                                 JumpToTime();
                             }
                             if (_Keyboard.KeyPress(Keys.A))
@@ -2463,7 +2463,7 @@ namespace DvS
                             {
                                 // Speed is at least 1, and the total time is recomputed because it
                                 // depends on speed.
-                                Levels[SelectedLevel].Zones[SelectedZone].speed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor;
+                                Levels[SelectedLevel].Zones[SelectedZone].speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor;
                                 if (Levels[SelectedLevel].Zones[SelectedZone].speed < 1)
                                 {
                                     Levels[SelectedLevel].Zones[SelectedZone].speed = 1;
@@ -2474,7 +2474,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.S) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
                                 // Radius moves in 16 px steps and never goes below 16.
-                                Levels[SelectedLevel].Zones[SelectedZone].radius += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 16f;
+                                Levels[SelectedLevel].Zones[SelectedZone].radius += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 16f;
                                 if (Levels[SelectedLevel].Zones[SelectedZone].radius < 16)
                                 {
                                     Levels[SelectedLevel].Zones[SelectedZone].radius = 16;
@@ -2545,7 +2545,7 @@ namespace DvS
                         }
                         if (_Keyboard.KeyDown(Keys.A) && _Keyboard.KeyDown(Keys.LeftControl))
                         {
-                            startClipTime += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * (16.666666f * timeFactor);
+                            startClipTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
                             if (startClipTime < 0)
                             {
                                 // The clip start is never negative, which matches the clamp on the
@@ -2559,7 +2559,7 @@ namespace DvS
                         }
                         if (_Keyboard.KeyDown(Keys.S) && _Keyboard.KeyDown(Keys.LeftControl))
                         {
-                            endClipTime += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * (16.666666f * timeFactor);
+                            endClipTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
                             // The end never goes below 16 ms. When scrolling it back would pass
                             // the start, the start is moved back by 16 ms instead.
                             if (endClipTime < 16)
@@ -2729,45 +2729,45 @@ namespace DvS
                     {
                         if (_Keyboard.KeyDown(Keys.A))
                         {
-                            ParralaxPaintDepth += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f;
+                            ParralaxPaintDepth += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
                             ParralaxPaintDepth = Maths.ClampInRange(ParralaxPaintDepth, 0.01f, 1f);
                         }
                         if (_Keyboard.KeyDown(Keys.S))
                         {
-                            ParralaxPaintDepthVariance += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.001f;
+                            ParralaxPaintDepthVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.001f;
                             ParralaxPaintDepthVariance = Maths.ClampInRange(ParralaxPaintDepthVariance, 0f, 1f);
                         }
                         if (_Keyboard.KeyDown(Keys.D))
                         {
-                            ParralaxPaintScale += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f;
+                            ParralaxPaintScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
                             ParralaxPaintScale = Maths.ClampInRange(ParralaxPaintScale, 0f, 2f);
                         }
                         if (_Keyboard.KeyDown(Keys.F))
                         {
-                            ParralaxPaintScaleVariance += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.001f;
+                            ParralaxPaintScaleVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.001f;
                             ParralaxPaintScaleVariance = Maths.ClampInRange(ParralaxPaintScaleVariance, 0f, 1f);
                         }
                         if (_Keyboard.KeyDown(Keys.G))
                         {
-                            ParralaxPaintRotation += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.1f;
+                            ParralaxPaintRotation += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
                         }
                         if (_Keyboard.KeyDown(Keys.H))
                         {
-                            ParralaxPaintRotationVariance += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 0.01f;
+                            ParralaxPaintRotationVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
                         }
                         if (_Keyboard.KeyDown(Keys.J))
                         {
-                            ParralaxPaintRadius += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 1f;
+                            ParralaxPaintRadius += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 1f;
                             ParralaxPaintRadius = Maths.ClampInRange(ParralaxPaintRadius, 1, 100000);
                         }
                         if (_Keyboard.KeyDown(Keys.Z))
                         {
-                            ParralaxPaintSpeed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 1f;
+                            ParralaxPaintSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 1f;
                             ParralaxPaintSpeed = Maths.ClampInRange(ParralaxPaintSpeed, 1, 1000000);
                         }
                         if (_Keyboard.KeyDown(Keys.X))
                         {
-                            ParralaxPaintSpeedVariance += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * 1f;
+                            ParralaxPaintSpeedVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 1f;
                             ParralaxPaintSpeedVariance = Maths.ClampInRange(ParralaxPaintSpeedVariance, 1, 1000000);
                         }
                         if (_Keyboard.KeyDown(Keys.L))
@@ -2863,7 +2863,7 @@ namespace DvS
                     // Scrubbing moves the editor clock by one notch times 16.666666 ms times
                     // timeFactor. One notch at F3 (factor 16) moves it by about 267 ms. The clock
                     // never goes below 0.
-                    millisecondsElapsed += (float)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f) * timesFactor * (16.666666f *timeFactor);
+                    millisecondsElapsed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f *timeFactor);
                     if (millisecondsElapsed < 0)
                     {
                         millisecondsElapsed = 0;

@@ -32,7 +32,7 @@ namespace DvS
             {
                 // Milliseconds needed to scroll the layer's own scaled height. For example, height
                 // 360, scale 1 and speed 100 give 3600 ms.
-                return (float)this.AnimationFlyWeight.Dimensions.Y * this.Scale / this.Speed * 1000;
+                return this.AnimationFlyWeight.Dimensions.Y * this.Scale / this.Speed * 1000;
             }
         }
 
@@ -166,7 +166,7 @@ namespace DvS
                 // totalTime is the time to cross the screen plus one pass per repeat. For example,
                 // height 360, scale 1, speed 100 and Repeat 2 give 7200 + 3600 * 3 = 18000 ms. For
                 // Repeat < 0, totalTime is left unchanged.
-                float timeOfRepeatedPass = ((float)this.AnimationFlyWeight.Dimensions.Y * Scale) / Speed * 1000;
+                float timeOfRepeatedPass = (this.AnimationFlyWeight.Dimensions.Y * Scale) / Speed * 1000;
                 float timeOffscreen = (720) / Speed * 1000;
                 totalTime = (timeOffscreen + timeOfRepeatedPass*(Repeat+1));
             }
@@ -244,13 +244,13 @@ namespace DvS
                     // This is the elapsed time modulo one step's period, converted to pixels. For
                     // example, a step of 400 at speed 100 has a period of 4000 ms, so 5000 ms
                     // after the start gives Y = 100.
-                    Location.Y = ((milliseconds - this.startTime) % ((((float)this.AnimationFlyWeight.Dimensions.Y) * Scale + Spacing)
+                    Location.Y = ((milliseconds - this.startTime) % ((this.AnimationFlyWeight.Dimensions.Y * Scale + Spacing)
                         / Speed * 1000)) * Speed / 1000;
                 }
                 else
                 {
                     float timeSinceSpawned = (milliseconds - this.startTime);
-                    float timeOfRepeatedPass = (((float)this.AnimationFlyWeight.Dimensions.Y) * Scale + Spacing)
+                    float timeOfRepeatedPass = (this.AnimationFlyWeight.Dimensions.Y * Scale + Spacing)
                         / Speed * 1000;
 
                     float timeToOffScreen = (720) / Speed * 1000;
@@ -307,9 +307,9 @@ namespace DvS
                         Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
                     
 
-                    for (float i = (((float)this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing)
-                        ; i < 720 + ((float)this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing;
-                        i += (((float)this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing))
+                    for (float i = (this.AnimationFlyWeight.Dimensions.Y * this.Scale + this.Spacing)
+                        ; i < 720 + this.AnimationFlyWeight.Dimensions.Y * this.Scale + this.Spacing;
+                        i += (this.AnimationFlyWeight.Dimensions.Y * this.Scale + this.Spacing))
                     {
                         this.AnimationFlyWeight.DrawRotated(gameTime, new Vector2(this.Location.X, this.Location.Y + i), SpriteEffects.None,
                             Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
@@ -324,7 +324,7 @@ namespace DvS
                     {
                         this.AnimationFlyWeight.DrawRotated(gameTime, new Vector2(this.Location.X, this.Location.Y - offset), SpriteEffects.None,
                             this.Depth, Microsoft.Xna.Framework.Color.White, this.Scale, rotation);
-                        offset += ((float)this.AnimationFlyWeight.Dimensions.Y) * this.Scale + this.Spacing;
+                        offset += this.AnimationFlyWeight.Dimensions.Y * this.Scale + this.Spacing;
                     }
                 }
             }

@@ -103,7 +103,7 @@ namespace DvS
         /// </summary>
         public void Kill()
         {
-            timeSinceStart = lifetime - (float)0.00001f;
+            timeSinceStart = lifetime - 0.00001f;
         }
 
         /// <summary>
