@@ -286,27 +286,24 @@ namespace DvS
         /// <summary>
         /// This checks to see if the pixels of this entity overlap those of another entity.
         /// </summary>
-        /// <param name="first"></param>
+        /// <param name="other"></param>
         /// <returns></returns>
-        public virtual bool colliding(Entity first)
+        public virtual bool colliding(Entity other)
         {
-            // The names are swapped on purpose: "secondSpriteName" belongs to this entity and
-            // sizes rectangleA, while "firstSpriteName" belongs to the argument and sizes
-            // rectangleB. Keep each rectangle paired with its own sprite's data when editing.
-            string secondSpriteName = this.AnimationFlyWeight.SpriteName;
-            string firstSpriteName = first.AnimationFlyWeight.SpriteName;
+            string firstSpriteName = this.AnimationFlyWeight.SpriteName;
+            string secondSpriteName = other.AnimationFlyWeight.SpriteName;
 
-            float firstSpriteHeight = GameManager._Sprites[secondSpriteName].Height;
-            float firstSpriteWidth = GameManager._Sprites[secondSpriteName].Width;
-            float secondSpriteHeight = GameManager._Sprites[firstSpriteName].Height;
-            float secondSpriteWidth = GameManager._Sprites[firstSpriteName].Width;
+            float firstSpriteHeight = GameManager._Sprites[firstSpriteName].Height;
+            float firstSpriteWidth = GameManager._Sprites[firstSpriteName].Width;
+            float secondSpriteHeight = GameManager._Sprites[secondSpriteName].Height;
+            float secondSpriteWidth = GameManager._Sprites[secondSpriteName].Width;
 
             // Sprite size is taken unscaled and positions are truncated to int, so an entity drawn
             // with scale other than 1 is tested at its original size. Only the first entry of
             // ColorData is checked, whatever frame is showing.
             Rectangle rectangleA = new Rectangle((int)Location.X, (int)Location.Y, (int)firstSpriteWidth, (int)firstSpriteHeight);
-            Rectangle rectangleB = new Rectangle((int)first.Location.X, (int)first.Location.Y, (int)secondSpriteWidth, (int)secondSpriteHeight);
-            return IntersectPixels(rectangleA, GameManager._Sprites[secondSpriteName].ColorData[0], rectangleB, GameManager._Sprites[firstSpriteName].ColorData[0]);
+            Rectangle rectangleB = new Rectangle((int)other.Location.X, (int)other.Location.Y, (int)secondSpriteWidth, (int)secondSpriteHeight);
+            return IntersectPixels(rectangleA, GameManager._Sprites[firstSpriteName].ColorData[0], rectangleB, GameManager._Sprites[secondSpriteName].ColorData[0]);
 
         }
 
