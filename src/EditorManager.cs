@@ -1078,7 +1078,6 @@ namespace DvS
                             // grabs that node.
                             if (workingNode == -1)
                             {
-                                int i = 0;
                                 int j = 0;
                                 if ((workingPath != -1) && (workingPath < Paths.Count))
                                 {
@@ -1096,7 +1095,6 @@ namespace DvS
                                         }
 
                                     }
-                                    i++;
                                 }
 
 
@@ -1523,13 +1521,10 @@ namespace DvS
 
                             if (mouseState.LeftButton == ButtonState.Pressed && mouseLastState.LeftButton != ButtonState.Pressed)
                             {
-                                int i = 0;
-                                int j = 0;
                                 startDrag = Vector2.Zero;
                                 Dragging = false;
                                 if ((SelectedSpawn != -1) && (SelectedSpawn < Levels[SelectedLevel].Spawns.Count))
                                 {
-                                    j = 0;
                                     foreach (PathingNode nod in Levels[SelectedLevel].Spawns[SelectedSpawn].getAdjustedPath())
                                     {
                                         if (Maths.distance(nod.Location + vertex.SpriteMiddle, MouseLocation) < 8)
@@ -1542,13 +1537,8 @@ namespace DvS
                                             Dragging = true;
                                             break;
                                         }
-                                        else
-                                        {
-                                            j++;
-                                        }
 
                                     }
-                                    i++;
                                 }
 
 
@@ -2802,11 +2792,10 @@ namespace DvS
 
                         if (mouseState.LeftButton == ButtonState.Pressed)
                         {
-                            float radius = ParralaxPaintRadius;
                             // Painting is skipped when a layer with the same sprite that is active
                             // now already lies within the paint radius. Holding the button down
                             // therefore fills an area instead of stacking sprites on one spot.
-                            if (!Levels[SelectedLevel].ParralaxRadialCheck(MouseLocation, millisecondsElapsed, radius, ParralaxPaintName))
+                            if (!Levels[SelectedLevel].ParralaxRadialCheck(MouseLocation, millisecondsElapsed, ParralaxPaintRadius, ParralaxPaintName))
                             {
                                 // Only points inside the 1280×720 screen are painted, even when
                                 // the grid snap or the cursor lands outside.

@@ -208,8 +208,7 @@ namespace DvS
         {
             // The stretch uses a fixed 5 x 5 factor and adds 5 to the passed scale, so a scale of
             // 1 draws at 6. The parameter hides the scale field.
-            Vector2 streech = new Vector2(5, 5);
-            AnimationFlyWeight.DrawStretched(gameTime, Location, SpriteEffects.None, 1.0f, Color.White, scale + 5.0f, streech, false);
+            AnimationFlyWeight.DrawStretched(gameTime, Location, SpriteEffects.None, 1.0f, Color.White, scale + 5.0f, new Vector2(5, 5), false);
         }
         #endregion
                 
