@@ -54,7 +54,7 @@ namespace DvS
         static string FadeWord;
         static float fadeWordTime = 0;
 
-        static float timesFactor = 1;
+        static float scrollMultiplier = 1;
 
         static Color textColor = Color.White;
 
@@ -941,11 +941,11 @@ namespace DvS
             // Holding Space multiplies every scroll-driven adjustment by 10 for this frame.
             if (_Keyboard.KeyDown(Keys.Space))
             {
-                timesFactor = 10;
+                scrollMultiplier = 10;
             }
             else
             {
-                timesFactor = 1;
+                scrollMultiplier = 1;
             }
             if (_Keyboard.KeyPress(Keys.Escape))
             {
@@ -1161,7 +1161,7 @@ namespace DvS
                                 // The scroll-wheel delta comes in multiples of 120 per notch, so
                                 // dividing by 120 gives notches. For example, one notch up with
                                 // Space held gives 1 × 10 × 0.01 = 0.1 added to Speed.
-                                pathingNode.Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
+                                pathingNode.Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f;
                                 if (pathingNode.Speed < 0)
                                 {
                                     pathingNode.Speed = 0;
@@ -1198,7 +1198,7 @@ namespace DvS
                             {
                                 // The template step is 0.1π per notch, while the per-node step
                                 // below is 0.01π per notch.
-                                pathingNode.turnSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f * (float)Math.PI;
+                                pathingNode.turnSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f * (float)Math.PI;
                                 if (pathingNode.turnSpeed < 0)
                                 {
                                     pathingNode.turnSpeed = 0;
@@ -1210,7 +1210,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.K))
                             {
-                                pathingNode.fadeRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                pathingNode.fadeRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (pathingNode.fadeRate < 0)
                                 {
                                     pathingNode.fadeRate = 0;
@@ -1218,7 +1218,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.L))
                             {
-                                pathingNode.Wait += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                pathingNode.Wait += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (pathingNode.Wait < 0)
                                 {
                                     pathingNode.Wait = 0;
@@ -1226,7 +1226,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.Z))
                             {
-                                pathingNode.Acceleration += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                pathingNode.Acceleration += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (pathingNode.Acceleration < 0)
                                 {
                                     pathingNode.Acceleration = 0;
@@ -1247,7 +1247,7 @@ namespace DvS
                         {
                             if (_Keyboard.KeyDown(Keys.A))
                             {
-                                Paths[workingPath].path[workingNode].Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Paths[workingPath].path[workingNode].Speed < 0)
                                 {
                                     Paths[workingPath].path[workingNode].Speed = 0;
@@ -1280,7 +1280,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.H))
                             {
-                                Paths[workingPath].path[workingNode].turnSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f * (float)Math.PI;
+                                Paths[workingPath].path[workingNode].turnSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f * (float)Math.PI;
                                 if (Paths[workingPath].path[workingNode].turnSpeed < 0)
                                 {
                                     Paths[workingPath].path[workingNode].turnSpeed = 0;
@@ -1292,7 +1292,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.K))
                             {
-                                Paths[workingPath].path[workingNode].fadeRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].fadeRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Paths[workingPath].path[workingNode].fadeRate < 0)
                                 {
                                     Paths[workingPath].path[workingNode].fadeRate = 0;
@@ -1300,7 +1300,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.L))
                             {
-                                Paths[workingPath].path[workingNode].Wait += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Wait += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Paths[workingPath].path[workingNode].Wait < 0)
                                 {
                                     Paths[workingPath].path[workingNode].Wait = 0;
@@ -1308,7 +1308,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.Z))
                             {
-                                Paths[workingPath].path[workingNode].Acceleration += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Acceleration += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Paths[workingPath].path[workingNode].Acceleration < 0)
                                 {
                                     Paths[workingPath].path[workingNode].Acceleration = 0;
@@ -1316,7 +1316,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.B))
                             {
-                                Paths[workingPath].path[workingNode].Size += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].Size += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 // Size snaps to 0 once it falls below 0.1, while SizeChange is
                                 // held at a minimum of 0.1.
                                 if (Paths[workingPath].path[workingNode].Size < 0.1f)
@@ -1326,7 +1326,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.N))
                             {
-                                Paths[workingPath].path[workingNode].SizeChange += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Paths[workingPath].path[workingNode].SizeChange += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Paths[workingPath].path[workingNode].SizeChange < 0.1f)
                                 {
                                     Paths[workingPath].path[workingNode].SizeChange = .1f;
@@ -1390,11 +1390,11 @@ namespace DvS
                             }
                             // The bounding-box centre is lo plus half the extent. Nodes spanning X
                             // 0 to 200 are shifted by 640 − 100 = 540.
-                            Vector2 middisps = (hi - lo) / 2;
-                            Vector2 DIff = new Vector2(640, 360) - (lo + middisps);
+                            Vector2 halfExtent = (hi - lo) / 2;
+                            Vector2 toCentre = new Vector2(640, 360) - (lo + halfExtent);
                             foreach (PathingNode p in Paths[workingPath].path)
                             {
-                                p.Location += DIff;
+                                p.Location += toCentre;
                             }
                         }
                         if (_Keyboard.KeyPress(Keys.Left) && Paths.Count > 1)//prev path
@@ -1435,11 +1435,11 @@ namespace DvS
                                     lo.Y = p.Location.Y;
                                 }
                             }
-                            Vector2 middisps = (hi - lo) / 2;
-                            Vector2 DIff = new Vector2(640, 360) - (lo + middisps);
+                            Vector2 halfExtent = (hi - lo) / 2;
+                            Vector2 toCentre = new Vector2(640, 360) - (lo + halfExtent);
                             foreach (PathingNode p in Paths[workingPath].path)
                             {
-                                p.Location += DIff;
+                                p.Location += toCentre;
                             }
                         }
                         if (_Keyboard.KeyPress(Keys.OemPlus))//new path
@@ -1473,7 +1473,7 @@ namespace DvS
                         }
                         if (_Keyboard.KeyDown(Keys.LeftControl))//Enemy Spawn Frequency
                         {
-                            enemyFrequency += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.05f;
+                            enemyFrequency += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.05f;
                             if (enemyFrequency < 0)
                             {
                                 enemyFrequency = 0;
@@ -1566,7 +1566,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.Q))
                             {
                                 DestroyEnemies();
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].Scale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].Scale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f;
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].GenerateSpawnMap();
                                 JumpToTime();
                             }
@@ -1579,7 +1579,7 @@ namespace DvS
                                 // Path indices change when paths are removed, so the ID is the
                                 // stable reference.
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].PathIndex = LevelManager.getPathIndexFromID(Levels[SelectedLevel].Spawns[SelectedSpawn].PathID);
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].PathIndex +=(int)(( (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f)*timesFactor);
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].PathIndex +=(int)(( (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f)*scrollMultiplier);
                                 // Stepping wraps at both ends. Scrolling past the last path
                                 // selects path 0.
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].PathIndex > Paths.Count - 1)
@@ -1639,7 +1639,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.Y))
                             {
                                 DestroyEnemies();
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale < 0.1f)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].speedScale = .1f;
@@ -1651,7 +1651,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.P))
                             {
                                 DestroyEnemies();
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale < 0.1f)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].turnScale = .1f;
@@ -1667,7 +1667,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.U) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].spawnRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].spawnRate += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].GenerateSpawnMap();
                                 DestroyEnemies();
                                 JumpToTime();
@@ -1675,7 +1675,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.I) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].SpawnAmount += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].SpawnAmount += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].GenerateSpawnMap();
                                 DestroyEnemies();
                                 JumpToTime();
@@ -1740,7 +1740,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.S) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale < 0.1f)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyScale = .1f;
@@ -1824,7 +1824,7 @@ namespace DvS
                                 // The sprite is chosen by its position in the sprite table's key
                                 // order. If the current name is missing, the search ends at Count
                                 // and one scroll step wraps back to 0.
-                                place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 // Stepping past the last sprite, by one or by ten with Space held,
                                 // wraps to 0.
                                 if (place >= GameManager._Sprites.Values.Count)
@@ -1846,7 +1846,7 @@ namespace DvS
 
                                 // The enum is stepped as an integer and wraps at both ends. This
                                 // assumes the AIType values run 0 to Length−1 without gaps.
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].atType = (AIType)((int)Levels[SelectedLevel].Spawns[SelectedSpawn].atType + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor));
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].atType = (AIType)((int)Levels[SelectedLevel].Spawns[SelectedSpawn].atType + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier));
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].atType < 0)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].atType = (AIType)Values.GetValue(Values.Length - 1);
@@ -1863,7 +1863,7 @@ namespace DvS
 
                                 // WeaponIndex wraps in the same way and depends on the same
                                 // assumption that its values are contiguous from 0.
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon = (WeaponIndex)((int)Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor));
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon = (WeaponIndex)((int)Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier));
                                 if (Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon < 0)
                                 {
                                     Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon = (WeaponIndex)Values.GetValue(Values.Length - 1);
@@ -1879,7 +1879,7 @@ namespace DvS
                                 // A spawn's start time moves in the same frame-sized steps as the
                                 // global scrub. Its counters are then reset as JumpToTime does, so
                                 // the preview restarts cleanly from the new start.
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].millisecondsElapsed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].millisecondsElapsed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * (16.666666f * timeFactor);
                                 DestroyEnemies();
                                 Levels[SelectedLevel].Spawns[SelectedSpawn].Spawned = 0;
                                 // sinceLastSpawn is set to spawnRate so that the first enemy is
@@ -2092,7 +2092,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.A))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f;
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth < 0.01f)
                                 {
                                     Levels[SelectedLevel].ParralaxBackground[selectedParralax].Depth = 0.01f;
@@ -2102,7 +2102,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.S))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier;
 
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Speed < 1)
                                 {
@@ -2113,7 +2113,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.D))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Repeat += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Repeat += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 // −1 is the lowest Repeat value. Section copy also excludes layers
                                 // at −1, so −1 marks a layer that is not placed on the timeline.
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Repeat < -1)
@@ -2125,13 +2125,13 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.F))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Spacing += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Spacing += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier;
                                 Levels[SelectedLevel].ParralaxBackground[selectedParralax].UpdateTimeInfo();
                                 Levels[SelectedLevel].ParralaxBackground[selectedParralax].JumpToTime(millisecondsElapsed);
                             }
                             if (_Keyboard.KeyDown(Keys.J))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale < 0.1f)
                                 {
                                     Levels[SelectedLevel].ParralaxBackground[selectedParralax].Scale = .1f;
@@ -2139,7 +2139,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.K))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].rotation += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].rotation += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
 
                             }
 
@@ -2157,7 +2157,7 @@ namespace DvS
                                         place++;
                                     }
                                 }
-                                place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 // Unlike the spawn sprite picker, any index at or past the end
                                 // wraps to 0 here.
                                 if (place >= GameManager._Sprites.Values.Count)
@@ -2188,7 +2188,7 @@ namespace DvS
 
                             if (_Keyboard.KeyDown(Keys.LeftControl))
                             {
-                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].startTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
+                                Levels[SelectedLevel].ParralaxBackground[selectedParralax].startTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * (16.666666f * timeFactor);
                                 Levels[SelectedLevel].ParralaxBackground[selectedParralax].UpdateTimeInfo();
                                 JumpToTime();
                             }
@@ -2286,7 +2286,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.A) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Music[selectedMusic].fadeInTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Music[selectedMusic].fadeInTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Levels[SelectedLevel].Music[selectedMusic].fadeInTime < 0)
                                 {
                                     Levels[SelectedLevel].Music[selectedMusic].fadeInTime = 0;
@@ -2294,7 +2294,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.S) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Music[selectedMusic].fadeOut += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                                Levels[SelectedLevel].Music[selectedMusic].fadeOut += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                                 if (Levels[SelectedLevel].Music[selectedMusic].fadeOut < 0)
                                 {
                                     Levels[SelectedLevel].Music[selectedMusic].fadeOut = 0;
@@ -2334,7 +2334,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.LeftAlt) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Warps[selectedWarp].WarpTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
+                                Levels[SelectedLevel].Warps[selectedWarp].WarpTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * (16.666666f * timeFactor);
                                 JumpToTime();
                             }
                             if (_Keyboard.KeyPress(Keys.A))
@@ -2347,7 +2347,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.D) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Warps[selectedWarp].TokenRequirements += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                Levels[SelectedLevel].Warps[selectedWarp].TokenRequirements += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 if (Levels[SelectedLevel].Warps[selectedWarp].TokenRequirements < 0)
                                 {
                                     Levels[SelectedLevel].Warps[selectedWarp].TokenRequirements = 0;
@@ -2373,13 +2373,13 @@ namespace DvS
                                         lastplace++;
                                     }
                                 }
-                                place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 // A warp may not target its own level. When stepping lands on the
                                 // current level, the step is applied a second time to skip over
                                 // it.
                                 if (place == SelectedLevel)
                                 {
-                                    place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                    place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 }
                                 if (place < 0)
                                 {
@@ -2453,7 +2453,7 @@ namespace DvS
                             {
                                 // Speed is at least 1, and the total time is recomputed because it
                                 // depends on speed.
-                                Levels[SelectedLevel].Zones[SelectedZone].speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor;
+                                Levels[SelectedLevel].Zones[SelectedZone].speed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier;
                                 if (Levels[SelectedLevel].Zones[SelectedZone].speed < 1)
                                 {
                                     Levels[SelectedLevel].Zones[SelectedZone].speed = 1;
@@ -2464,7 +2464,7 @@ namespace DvS
                             if (_Keyboard.KeyDown(Keys.S) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
                                 // Radius moves in 16 px steps and never goes below 16.
-                                Levels[SelectedLevel].Zones[SelectedZone].radius += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 16f;
+                                Levels[SelectedLevel].Zones[SelectedZone].radius += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 16f;
                                 if (Levels[SelectedLevel].Zones[SelectedZone].radius < 16)
                                 {
                                     Levels[SelectedLevel].Zones[SelectedZone].radius = 16;
@@ -2473,7 +2473,7 @@ namespace DvS
                             }
                             if (_Keyboard.KeyDown(Keys.D) && mouseState.ScrollWheelValue != mouseLastState.ScrollWheelValue)
                             {
-                                Levels[SelectedLevel].Zones[SelectedZone].tokenValue += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                                Levels[SelectedLevel].Zones[SelectedZone].tokenValue += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                                 JumpToTime();
                             }
                             if (_Keyboard.KeyPress(Keys.Delete) && DeleteDelay < 500)
@@ -2535,7 +2535,7 @@ namespace DvS
                         }
                         if (_Keyboard.KeyDown(Keys.A) && _Keyboard.KeyDown(Keys.LeftControl))
                         {
-                            startClipTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
+                            startClipTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * (16.666666f * timeFactor);
                             if (startClipTime < 0)
                             {
                                 // The clip start is never negative, which matches the clamp on the
@@ -2549,7 +2549,7 @@ namespace DvS
                         }
                         if (_Keyboard.KeyDown(Keys.S) && _Keyboard.KeyDown(Keys.LeftControl))
                         {
-                            endClipTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f * timeFactor);
+                            endClipTime += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * (16.666666f * timeFactor);
                             // The end never goes below 16 ms. When scrolling it back would pass
                             // the start, the start is moved back by 16 ms instead.
                             if (endClipTime < 16)
@@ -2719,45 +2719,45 @@ namespace DvS
                     {
                         if (_Keyboard.KeyDown(Keys.A))
                         {
-                            ParralaxPaintDepth += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
+                            ParralaxPaintDepth += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f;
                             ParralaxPaintDepth = Maths.ClampInRange(ParralaxPaintDepth, 0.01f, 1f);
                         }
                         if (_Keyboard.KeyDown(Keys.S))
                         {
-                            ParralaxPaintDepthVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.001f;
+                            ParralaxPaintDepthVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.001f;
                             ParralaxPaintDepthVariance = Maths.ClampInRange(ParralaxPaintDepthVariance, 0f, 1f);
                         }
                         if (_Keyboard.KeyDown(Keys.D))
                         {
-                            ParralaxPaintScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
+                            ParralaxPaintScale += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f;
                             ParralaxPaintScale = Maths.ClampInRange(ParralaxPaintScale, 0f, 2f);
                         }
                         if (_Keyboard.KeyDown(Keys.F))
                         {
-                            ParralaxPaintScaleVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.001f;
+                            ParralaxPaintScaleVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.001f;
                             ParralaxPaintScaleVariance = Maths.ClampInRange(ParralaxPaintScaleVariance, 0f, 1f);
                         }
                         if (_Keyboard.KeyDown(Keys.G))
                         {
-                            ParralaxPaintRotation += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.1f;
+                            ParralaxPaintRotation += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.1f;
                         }
                         if (_Keyboard.KeyDown(Keys.H))
                         {
-                            ParralaxPaintRotationVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 0.01f;
+                            ParralaxPaintRotationVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 0.01f;
                         }
                         if (_Keyboard.KeyDown(Keys.J))
                         {
-                            ParralaxPaintRadius += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 1f;
+                            ParralaxPaintRadius += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 1f;
                             ParralaxPaintRadius = Maths.ClampInRange(ParralaxPaintRadius, 1, 100000);
                         }
                         if (_Keyboard.KeyDown(Keys.Z))
                         {
-                            ParralaxPaintSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 1f;
+                            ParralaxPaintSpeed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 1f;
                             ParralaxPaintSpeed = Maths.ClampInRange(ParralaxPaintSpeed, 1, 1000000);
                         }
                         if (_Keyboard.KeyDown(Keys.X))
                         {
-                            ParralaxPaintSpeedVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * 1f;
+                            ParralaxPaintSpeedVariance += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * 1f;
                             ParralaxPaintSpeedVariance = Maths.ClampInRange(ParralaxPaintSpeedVariance, 1, 1000000);
                         }
                         if (_Keyboard.KeyDown(Keys.L))
@@ -2774,7 +2774,7 @@ namespace DvS
                                     place++;
                                 }
                             }
-                            place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor);
+                            place += (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier);
                             if (place >= GameManager._Sprites.Values.Count)
                             {
                                 place = 0;
@@ -2852,7 +2852,7 @@ namespace DvS
                     // Scrubbing moves the editor clock by one notch times 16.666666 ms times
                     // timeFactor. One notch at F3 (factor 16) moves it by about 267 ms. The clock
                     // never goes below 0.
-                    millisecondsElapsed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * timesFactor * (16.666666f *timeFactor);
+                    millisecondsElapsed += (mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier * (16.666666f *timeFactor);
                     if (millisecondsElapsed < 0)
                     {
                         millisecondsElapsed = 0;
@@ -3309,8 +3309,8 @@ namespace DvS
 
 
 
-                        GameTime rit = new GameTime(new TimeSpan(0, 0, 0, 0, (int)millisecondsElapsed), new TimeSpan());
-                        GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], rit.TotalGameTime.ToString(), new Vector2(10, 10), Color.Red);
+                        GameTime editorTime = new GameTime(new TimeSpan(0, 0, 0, 0, (int)millisecondsElapsed), new TimeSpan());
+                        GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], editorTime.TotalGameTime.ToString(), new Vector2(10, 10), Color.Red);
                         #endregion
                         #region drawing displays
                         if (SelectedSpawn >= 0)
