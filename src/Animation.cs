@@ -13,14 +13,14 @@ namespace DvS
         public bool reverse;
         public bool interuptable;
 
-        public Animation(int s, int e, bool l, string x, bool r, bool i)
+        public Animation(int start, int end, bool loop, string next, bool reverse, bool interuptable)
         {
-            start = s;
-            end = e;
-            loop = l;
-            next = x;
-            reverse = r;
-            interuptable = i;
+            this.start = start;
+            this.end = end;
+            this.loop = loop;
+            this.next = next;
+            this.reverse = reverse;
+            this.interuptable = interuptable;
         }
     }
 }
