@@ -173,27 +173,24 @@ namespace DvS
             if (GameManager.Paused == false)
             {
                 // Each player counts down only its own grace, once per frame.
-                Player p = this;
+                if (IsInvincible == true && IsAFireTorrent == false && Active == true)
                 {
-                    if (p.IsInvincible == true && p.IsAFireTorrent == false && p.Active == true)
+                    GracePeriod -= gameTime.ElapsedGameTime.TotalMilliseconds;
+                    if (GracePeriod <= 0)
                     {
-                        p.GracePeriod -= gameTime.ElapsedGameTime.TotalMilliseconds;
-                        if (p.GracePeriod <= 0)
-                        {
-                            p.IsInvincible = false;
-                            p.WasHit = false;
-                        }
-                        if (p.Avatar != null)
-                        {
-                            // Fade cycles from 1 down to 0 each second of grace, making the avatar
-                            // blink; 3500 ms left gives 0.5.
-                            p.Avatar.Fade = ((float)p.GracePeriod % 1000.0f) / 1000.0f;
-                        }
+                        IsInvincible = false;
+                        WasHit = false;
                     }
-                    else if (p.Avatar != null)
+                    if (Avatar != null)
                     {
-                        p.Avatar.Fade = 1.0f;
+                        // Fade cycles from 1 down to 0 each second of grace, making the avatar
+                        // blink; 3500 ms left gives 0.5.
+                        Avatar.Fade = ((float)GracePeriod % 1000.0f) / 1000.0f;
                     }
+                }
+                else if (Avatar != null)
+                {
+                    Avatar.Fade = 1.0f;
                 }
             }
             if (GameManager.Paused == false)
