@@ -71,7 +71,7 @@ namespace DvS
             goal.Y = Location.Y;
             // Horizontal gap to the sprite centre of the nearest active player; with none in range
             // this is the distance to X 0.
-            return (float)Math.Abs(Location.X - goal.X);
+            return Math.Abs(Location.X - goal.X);
         }
 
 

@@ -106,7 +106,7 @@ namespace DvS{
         {
 
             // Pi/2 is used as straight down in screen space, since Y grows downward in XNA.
-            float dir = (float) (Maths.Pi/2);
+            float dir = Maths.Pi/2;
             EnemyProjectileEntity projectile = new EnemyProjectileEntity(this.Owner.FiringLocation,dir,7f);
             EntityManager.AddEnemyProjectileEntity(projectile);
             
@@ -294,7 +294,7 @@ namespace DvS{
                 foundPlayer = true;
                 // AngleToTarget gives degrees here, which are turned into radians before use as a
                 // direction.
-                dir = (float)ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Owner.Location, nearestPlayer.Location));
+                dir = ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Owner.Location, nearestPlayer.Location));
                 EnemyProjectileEntity projectile;
                 // The shot starts 16 units to one side of the firing point, so it does not start
                 // on the exact line to the target.
@@ -374,7 +374,7 @@ namespace DvS{
             if (nearestPlayer != Owner)
             {
                 foundPlayer = true;
-                dir = (float)ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Owner.Location, nearestPlayer.Location));
+                dir = ExtentionMethods.DegreeToRadian(Maths.AngleToTarget(Owner.Location, nearestPlayer.Location));
                 EnemyProjectileEntity projectile;
                 // Both shots fly parallel along dir, 32 units apart, at speed 8.
                 projectile = new EnemyProjectileEntity(this.Owner.FiringLocation + Maths.pointOnACircle(16, dir + Maths.Pi / 2), dir, 8f);
@@ -603,16 +603,16 @@ namespace DvS{
             EnemyProjectileEntity projectile;
             // The four fixed angles, Pi/4, 3Pi/4, 5Pi/4 and 7Pi/4, make a diagonal X shape that
             // does not depend on which way the owner faces.
-            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, (float)(Maths.Pi / 4), 5f);
+            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, Maths.Pi / 4, 5f);
             EntityManager.AddEnemyProjectileEntity(projectile);
 
-            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, (float)(Maths.Pi * 3 / 4), 5f);
+            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, Maths.Pi * 3 / 4, 5f);
             EntityManager.AddEnemyProjectileEntity(projectile);
 
-            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, ((float)(Maths.Pi * 5 / 4)), 5f);
+            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, Maths.Pi * 5 / 4, 5f);
             EntityManager.AddEnemyProjectileEntity(projectile);
 
-            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, (((float)(Maths.Pi * 7 / 4))), 5f);
+            projectile = new EnemyProjectileEntity(this.Owner.FiringLocation, Maths.Pi * 7 / 4, 5f);
             EntityManager.AddEnemyProjectileEntity(projectile);
             PlaySound();
 
@@ -698,10 +698,10 @@ namespace DvS{
                 
 
             float Right = 0;
-            float Left = (float)Maths.Pi;
+            float Left = Maths.Pi;
             
-            float Up = (float)Maths.Pi/2;
-            float Down = (float)Maths.Pi * 3 / 2;
+            float Up = Maths.Pi/2;
+            float Down = Maths.Pi * 3 / 2;
             direction = new Vector2(0, 1);
             // The direction is picked by exact float equality; any angle other than the four
             // listed keeps (0, 1). Down maps to (0, -1) and Up to (0, 1), the opposite of the

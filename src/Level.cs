@@ -202,7 +202,7 @@ namespace DvS
                         // time, and the loop then steps down a tile at a time until it passes the
                         // screen bottom.
                         float temp2 = (time - ParralaxBackground[i].startTime) % ((ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale + ParralaxBackground[i].Spacing)
-                        / ParralaxBackground[i].Speed * 1000) * ParralaxBackground[i].Speed / 1000 - ParralaxBackground[i].Spacing - (float)ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale;
+                        / ParralaxBackground[i].Speed * 1000) * ParralaxBackground[i].Speed / 1000 - ParralaxBackground[i].Spacing - ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale;
                         float posy = temp2;
                         while (posy < 720)
                         {
@@ -212,7 +212,7 @@ namespace DvS
                                 what = temp;
                                 highestDepth = ParralaxBackground[i].Depth;
                             }
-                            posy += ParralaxBackground[i].Spacing + (float)ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale;
+                            posy += ParralaxBackground[i].Spacing + ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale;
                         }
                     }
                     
