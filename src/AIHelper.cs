@@ -156,8 +156,7 @@ namespace DvS
             }
             else
             {
-                Random random = Maths.random;
-                return FutureDir + (float)(random.NextDouble() * (Math.PI / 2));//If a projectile is close adjust direction by some amount
+                return FutureDir + (float)(Maths.random.NextDouble() * (Math.PI / 2));//If a projectile is close adjust direction by some amount
 
             }
         }

@@ -148,11 +148,7 @@ namespace DvS
             this.waitTime = copy.waitTime;
             this.fade = copy.fade;
 
-            float x = copy.Location.X;
-            float y = copy.Location.Y;
-
-
-            Location = new Vector2(x, y);
+            Location = new Vector2(copy.Location.X, copy.Location.Y);
 
             Speed = copy.Speed;
 

@@ -201,9 +201,8 @@ namespace DvS
                         // For an endless layer, the top of the first tile is derived from the
                         // time, and the loop then steps down a tile at a time until it passes the
                         // screen bottom.
-                        float temp2 = (time - ParralaxBackground[i].startTime) % ((ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale + ParralaxBackground[i].Spacing)
+                        float posy = (time - ParralaxBackground[i].startTime) % ((ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale + ParralaxBackground[i].Spacing)
                         / ParralaxBackground[i].Speed * 1000) * ParralaxBackground[i].Speed / 1000 - ParralaxBackground[i].Spacing - ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y * ParralaxBackground[i].Scale;
-                        float posy = temp2;
                         while (posy < 720)
                         {
                             Vector4 rect = new Vector4(ParralaxBackground[i].Location.X, posy, ParralaxBackground[i].AnimationFlyWeight.Dimensions.X, ParralaxBackground[i].AnimationFlyWeight.Dimensions.Y);
