@@ -467,7 +467,7 @@ namespace DvS
 
             // Set after the first player death in this pass, so at most one respawn happens per
             // frame across flames, enemy shots and enemy contact.
-            bool shitBitch = false;
+            bool playerRespawned = false;
 
             #region Flamethrower particles
             for (int u = 0; u < GameManager.Flamethrower_ParticleSystem.Particles.Length; u++)
@@ -478,11 +478,11 @@ namespace DvS
                     {
                         // Flame particles hit by distance from the sprite middle within
                         // CollisionRadius; the particle that hits is killed.
-                        if (EntityManager.PlayerAvatars[w].Collidable && shitBitch == false && Maths.distance(EntityManager.PlayerAvatars[w].Location + EntityManager.PlayerAvatars[w].AnimationFlyWeight.SpriteMiddle, GameManager.Flamethrower_ParticleSystem.Particles[u].Position) < GameManager.Flamethrower_ParticleSystem.CollisionRadius)
+                        if (EntityManager.PlayerAvatars[w].Collidable && playerRespawned == false && Maths.distance(EntityManager.PlayerAvatars[w].Location + EntityManager.PlayerAvatars[w].AnimationFlyWeight.SpriteMiddle, GameManager.Flamethrower_ParticleSystem.Particles[u].Position) < GameManager.Flamethrower_ParticleSystem.CollisionRadius)
                         {
                             GameManager.Players[EntityManager.PlayerAvatars[w].ID].Respawn();
                             GameManager.Flamethrower_ParticleSystem.Particles[u].Kill();
-                            shitBitch = true;
+                            playerRespawned = true;
                         }
                     }
                 }
@@ -507,11 +507,11 @@ namespace DvS
 
                         _Sprite = EntityManager.EnemyProjectiles[w].AnimationFlyWeight.SpriteName;
 
-                        if (EntityManager.PlayerAvatars[u].colliding(EntityManager.EnemyProjectiles[w]) && shitBitch  == false)
+                        if (EntityManager.PlayerAvatars[u].colliding(EntityManager.EnemyProjectiles[w]) && playerRespawned  == false)
                         {
                             EntityManager.Remove(EntityManager.EnemyProjectiles[w]);
                             GameManager.Players[EntityManager.PlayerAvatars[u].ID].Respawn();
-                            shitBitch = true;
+                            playerRespawned = true;
                         }
                     }
                     #endregion
@@ -524,7 +524,7 @@ namespace DvS
                         if (EntityManager.Enemies[q].Collidable && EntityManager.Enemies[q].AnimationFlyWeight.SpriteName != "Dragon1")
                         {
 
-                            if (EntityManager.PlayerAvatars[u].colliding(EntityManager.Enemies[q]) && shitBitch == false)
+                            if (EntityManager.PlayerAvatars[u].colliding(EntityManager.Enemies[q]) && playerRespawned == false)
                             {
                                 // A bursting player deals 1 damage on contact and takes none.
                                 if (GameManager.Players[EntityManager.PlayerAvatars.IndexOf(EntityManager.PlayerAvatars[u])].IsBursting)
@@ -536,7 +536,7 @@ namespace DvS
 
                                     #region respawn player
                                     GameManager.Players[EntityManager.PlayerAvatars[u].ID].Respawn();
-                                    shitBitch = true;
+                                    playerRespawned = true;
 
                                     #endregion
                                 }
