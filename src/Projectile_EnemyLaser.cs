@@ -55,32 +55,32 @@ namespace DvS
                 NewLocation = new Vector2(Target.FiringLocation.X - 4 + Number, Target.Location.Y + stretch);
             else if (aimDirection.Y == -1)
                 NewLocation = new Vector2(Target.FiringLocation.X - 4 + Number, Target.Location.Y - stretch);
-            Entity Poo = Target;
+            Entity hitPlayer = Target;
             float hitHeight = -1;
             // When several players overlap the beam, the last one in the list wins, not the
             // nearest.
-            foreach (Entity Doo in EntityManager.PlayerAvatars)
+            foreach (Entity avatar in EntityManager.PlayerAvatars)
             {
-                if (Doo.Location.Y < NewLocation.Y && Doo.Location.Y + GameManager._Sprites[Doo.AnimationFlyWeight.SpriteName].Height > Target.FiringLocation.Y &&
-                   Doo.Location.X <= NewLocation.X && Doo.Location.X + GameManager._Sprites[Doo.AnimationFlyWeight.SpriteName].Width >= NewLocation.X)
+                if (avatar.Location.Y < NewLocation.Y && avatar.Location.Y + GameManager._Sprites[avatar.AnimationFlyWeight.SpriteName].Height > Target.FiringLocation.Y &&
+                   avatar.Location.X <= NewLocation.X && avatar.Location.X + GameManager._Sprites[avatar.AnimationFlyWeight.SpriteName].Width >= NewLocation.X)
                 {
-                    Poo = Doo;
-                    hitHeight = Doo.Location.Y;
+                    hitPlayer = avatar;
+                    hitHeight = avatar.Location.Y;
                 }
             }
-            if (Poo != Target)
+            if (hitPlayer != Target)
             {
 
                 // Damage is scaled by frame time, so a player loses 0.825 health per second in
                 // contact.
-                Poo.health -= 0.825f * (float)gameTime.ElapsedGameTime.TotalSeconds;
+                hitPlayer.health -= 0.825f * (float)gameTime.ElapsedGameTime.TotalSeconds;
                 // Shortens the beam to end near the hit player, then clamps it to at least 1 so
                 // the stretch scale never reaches zero or goes negative.
-                stretch = NewLocation.Y - hitHeight - GameManager._Sprites[Poo.AnimationFlyWeight.SpriteName].Height + 10;
+                stretch = NewLocation.Y - hitHeight - GameManager._Sprites[hitPlayer.AnimationFlyWeight.SpriteName].Height + 10;
                 if (stretch < 1)
                     stretch = 1;
-                if (Poo.health <= 0)
-                    Poo.OnHit(gameTime,Owner);
+                if (hitPlayer.health <= 0)
+                    hitPlayer.OnHit(gameTime,Owner);
             }
             // Placed stretch above NewLocation.Y, so with the default 5000 the anchor sits 10000
             // pixels from the firer.
