@@ -384,18 +384,18 @@ namespace DvS
                     {
                         // Stays true only when every avatar is above Y -400, off the top of the
                         // screen. With no avatars it is true at once.
-                        bool firstTime = true;
+                        bool allAvatarsOffScreen = true;
                         for (int i = 0; i < EntityManager.PlayerAvatars.Count; i++)
                         {
                             EntityManager.PlayerAvatars[i].Location.Y -= 600 * (float)gameTime.ElapsedGameTime.TotalSeconds;
 
                             if (EntityManager.PlayerAvatars[i].Location.Y > -400)
                             {
-                                firstTime = false;
+                                allAvatarsOffScreen = false;
                             }
                         }
 
-                        if (firstTime)
+                        if (allAvatarsOffScreen)
                         {
                             levelOutro = false;
 
