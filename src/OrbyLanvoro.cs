@@ -84,23 +84,23 @@ namespace DvS
             // 100 pixels above the top edge.
             for (int i = 0; i < 50; i++)
             {
-                EnemyEntity test = new EnemyEntity();
-                test.ID = 4000;
+                EnemyEntity peon = new EnemyEntity();
+                peon.ID = 4000;
 
-                test.Location = new Vector2((float)i / 50 * 1250, -100);
-                test.DirectionAlign = true;
+                peon.Location = new Vector2((float)i / 50 * 1250, -100);
+                peon.DirectionAlign = true;
 
                 // NextMode is re-rolled for every minion, so only the last roll decides the first
                 // attack mode and the boss's opening Destination.
                 NextMode = Maths.random.Next(5) + 1;
 
-                test.Speed = 10;
-                test.MaxTurnSpeed = 0.1f;
-                test.AnimationFlyWeight = new AnimationFlyWeight("OrbyBuddy");
-                test.health = 7;
-                peons.Add(test);
+                peon.Speed = 10;
+                peon.MaxTurnSpeed = 0.1f;
+                peon.AnimationFlyWeight = new AnimationFlyWeight("OrbyBuddy");
+                peon.health = 7;
+                peons.Add(peon);
 
-                EntityManager.Add(test);
+                EntityManager.Add(peon);
 
                 switch (NextMode)
                 {
@@ -251,16 +251,16 @@ namespace DvS
 
                             for (int i = 0; i < peons.Count(); i++)
                             {
-                                Vector2 distance = Location + AnimationFlyWeight.SpriteMiddle - peons[i].AnimationFlyWeight.SpriteMiddle + new Vector2(i * 10, 0);
+                                Vector2 slot = Location + AnimationFlyWeight.SpriteMiddle - peons[i].AnimationFlyWeight.SpriteMiddle + new Vector2(i * 10, 0);
 
                                 if (Maths.distance(peons[i].Location + peons[i].AnimationFlyWeight.SpriteMiddle, 
-                                    distance) > 20 && peons[i].Speed > 0)
+                                    slot) > 20 && peons[i].Speed > 0)
                                 {
-                                    peons[i].Direction = Maths.angle(peons[i].Location + peons[i].AnimationFlyWeight.SpriteMiddle, distance);
+                                    peons[i].Direction = Maths.angle(peons[i].Location + peons[i].AnimationFlyWeight.SpriteMiddle, slot);
                                 }
                                 else
                                 {
-                                    peons[i].Location = distance;
+                                    peons[i].Location = slot;
                                     peons[i].Speed = 0;
                                     peons[i].Direction = (float)Math.PI / 2;
                                     count++;
@@ -333,8 +333,8 @@ namespace DvS
                                 // as the front of the queue is launched.
                                 if (i >= AtShip)
                                 {
-                                    Vector2 distance = Location + AnimationFlyWeight.SpriteMiddle - peons[i].AnimationFlyWeight.SpriteMiddle + new Vector2((i + 1 - AtShip) * 10, 0);
-                                    peons[i].Location = distance;
+                                    Vector2 slot = Location + AnimationFlyWeight.SpriteMiddle - peons[i].AnimationFlyWeight.SpriteMiddle + new Vector2((i + 1 - AtShip) * 10, 0);
+                                    peons[i].Location = slot;
                                 }
 
                                 // A fired minion that passes y = 720 (the bottom edge) returns to
