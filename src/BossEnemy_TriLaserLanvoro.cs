@@ -106,13 +106,13 @@ namespace DvS
         {
             if (!blowingUp)
             {
-                // Hit flash: GP drops by 1625 per frame, and the remainder modulo 1000 becomes the
-                // fade. This gives a flicker while fTime counts down frames.
-                if (health != mHealth && fTime > 0)
+                // Hit flash: flickerValue drops by 1625 per frame, and the remainder modulo 1000
+                // becomes the fade. This gives a flicker while flickerFrames counts down frames.
+                if (health != mHealth && flickerFrames > 0)
                 {
-                    GP -= (1000 / 4) * 6.5;
-                    Fade = (float)GP % 1000 / 1000f;
-                    fTime -= 1;
+                    flickerValue -= (1000 / 4) * 6.5;
+                    Fade = (float)flickerValue % 1000 / 1000f;
+                    flickerFrames -= 1;
                 }
                 else
                     Fade = 1;

@@ -18,12 +18,12 @@ namespace DvS
         public override void Update(GameTime gameTime)
         {
             AnimationFlyWeight.Update(gameTime, 1f);
-            // Same hit-flash fade as the boss body, driven by GP and fTime.
-            if (health != mHealth && fTime > 0)
+            // Same hit-flash fade as the boss body, driven by flickerValue and flickerFrames.
+            if (health != mHealth && flickerFrames > 0)
             {
-                GP -= (1000 / 4) * 6.5;
-                Fade = (float)GP % 1000 / 1000f;
-                fTime -= 1;
+                flickerValue -= (1000 / 4) * 6.5;
+                Fade = (float)flickerValue % 1000 / 1000f;
+                flickerFrames -= 1;
             }
             else
                 Fade = 1;

@@ -28,14 +28,14 @@ namespace DvS
         /// <summary>
         /// Running value for the hit flicker in Update. It falls by 1625 on each flicker frame, and
         /// its remainder modulo 1000 becomes Fade. The float/Player/GameTime overload resets it to
-        /// 5000 along with fTime.
+        /// 5000 along with flickerFrames.
         /// </summary>
-        public double GP = 5000d;
+        public double flickerValue = 5000d;
         /// <summary>
         /// Number of flicker frames left after a damaging hit. The float/Player/GameTime overload
         /// resets it to 5.
         /// </summary>
-        public int fTime = 5;
+        public int flickerFrames = 5;
         public List<PathingNode> PathingNodes;
         public Spawn Origin;
 
@@ -836,8 +836,8 @@ namespace DvS
                 // Set before CheckIfDead so a second hit in the same frame cannot land.
                 Invulnerable = true;
                 CheckIfDead(gametime, player);
-                fTime = 5;
-                GP = 5000d;
+                flickerFrames = 5;
+                flickerValue = 5000d;
                 GameManager._audio.PlaySound("EnemyHit", .5f);
             }
         }
@@ -931,13 +931,13 @@ namespace DvS
                     isMotherShip = false;
                 }
             }
-            // Flicker while damaged and frames remain. For example, GP goes from 5000 to 3375,
-            // giving Fade .375, then to 1750, giving Fade .75.
-            if (health != mHealth && fTime > 0)
+            // Flicker while damaged and frames remain. For example, flickerValue goes from 5000 to
+            // 3375, giving Fade .375, then to 1750, giving Fade .75.
+            if (health != mHealth && flickerFrames > 0)
             {
-                GP -= 1625d;
-                Fade = (float)GP % 1000 / 1000;
-                fTime--;
+                flickerValue -= 1625d;
+                Fade = (float)flickerValue % 1000 / 1000;
+                flickerFrames--;
             }
             else
             {

@@ -52,13 +52,13 @@ namespace DvS
 
         public override void Update(GameTime gameTime)
         {
-            // After damage, Fade flickers while fTime frames remain, then returns to 1; e.g. GP
-            // 2000 becomes 375, giving Fade .375.
-            if (health != mHealth && fTime > 0)
+            // After damage, Fade flickers while flickerFrames remain, then returns to 1; e.g.
+            // flickerValue 2000 becomes 375, giving Fade .375.
+            if (health != mHealth && flickerFrames > 0)
             {
-                GP -= 1625;
-                Fade = (float)GP % 1000 / 1000;
-                fTime--;
+                flickerValue -= 1625;
+                Fade = (float)flickerValue % 1000 / 1000;
+                flickerFrames--;
             }
             else
                 Fade = 1;
