@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Audio;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Graphics;
 using System.IO;
-using System.Xml.Serialization;
 
 namespace DvS
 {

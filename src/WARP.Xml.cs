@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using System.Xml.Serialization;
 using Microsoft.Xna.Framework.Graphics;
-using System.Xml.Serialization;
 
 namespace DvS
 {
