@@ -71,7 +71,7 @@ namespace DvS
             goal.Y = Location.Y;
             // Horizontal gap to the sprite centre of the nearest active player; with none in range
             // this is the distance to X 0.
-            return (float)Math.Abs(Location.X - goal.X);
+            return Math.Abs(Location.X - goal.X);
         }
 
 
@@ -156,8 +156,7 @@ namespace DvS
             }
             else
             {
-                Random random = Maths.random;
-                return FutureDir + (float)(random.NextDouble() * (Math.PI / 2));//If a projectile is close adjust direction by some amount
+                return FutureDir + (float)(Maths.random.NextDouble() * (Math.PI / 2));//If a projectile is close adjust direction by some amount
 
             }
         }
