@@ -12,7 +12,7 @@ namespace DvS
     public static class AI
     {
         /// <summary>
-        /// The routine for each AIType. Spawns pick theirs by their atType.
+        /// The routine for each AIType. Spawns pick theirs by their aiType.
         /// </summary>
         public static Dictionary<AIType, AIDelegate> AIRoutines;
 

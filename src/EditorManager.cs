@@ -279,7 +279,7 @@ namespace DvS
 
                     newspawn.EnemyWeapon = (int)Levels[i].Spawns[j].EnemyWeapon;
                     newspawn.EnemySprite = Levels[i].Spawns[j].EnemySprite;
-                    newspawn.atType = (int)Levels[i].Spawns[j].atType;
+                    newspawn.aiType = (int)Levels[i].Spawns[j].aiType;
                     newspawn.AlignWithDirection = Levels[i].Spawns[j].AlignWithDirection;
                     ListOfSpawns.Add(newspawn);
                 }
@@ -736,7 +736,7 @@ namespace DvS
                                 newspawn.depth = loadxmlpaths.ListOfLevels[i].ListOfSpawns[j].depth;
 
                                 newspawn.EnemyWeapon = (WeaponIndex)loadxmlpaths.ListOfLevels[i].ListOfSpawns[j].EnemyWeapon;
-                                newspawn.atType = (AIType)loadxmlpaths.ListOfLevels[i].ListOfSpawns[j].atType;
+                                newspawn.aiType = (AIType)loadxmlpaths.ListOfLevels[i].ListOfSpawns[j].aiType;
                                 newspawn.EnemySprite = loadxmlpaths.ListOfLevels[i].ListOfSpawns[j].EnemySprite;
                                 newspawn.AlignWithDirection = loadxmlpaths.ListOfLevels[i].ListOfSpawns[j].AlignWithDirection;
                                 newlevel.Spawns.Add(newspawn);
@@ -1846,14 +1846,14 @@ namespace DvS
 
                                 // The enum is stepped as an integer and wraps at both ends. This
                                 // assumes the AIType values run 0 to Length−1 without gaps.
-                                Levels[SelectedLevel].Spawns[SelectedSpawn].atType = (AIType)((int)Levels[SelectedLevel].Spawns[SelectedSpawn].atType + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier));
-                                if (Levels[SelectedLevel].Spawns[SelectedSpawn].atType < 0)
+                                Levels[SelectedLevel].Spawns[SelectedSpawn].aiType = (AIType)((int)Levels[SelectedLevel].Spawns[SelectedSpawn].aiType + (int)((mouseState.ScrollWheelValue - mouseLastState.ScrollWheelValue) / 120f * scrollMultiplier));
+                                if (Levels[SelectedLevel].Spawns[SelectedSpawn].aiType < 0)
                                 {
-                                    Levels[SelectedLevel].Spawns[SelectedSpawn].atType = (AIType)Values.GetValue(Values.Length - 1);
+                                    Levels[SelectedLevel].Spawns[SelectedSpawn].aiType = (AIType)Values.GetValue(Values.Length - 1);
                                 }
-                                else if (Levels[SelectedLevel].Spawns[SelectedSpawn].atType >= (AIType)Values.Length)
+                                else if (Levels[SelectedLevel].Spawns[SelectedSpawn].aiType >= (AIType)Values.Length)
                                 {
-                                    Levels[SelectedLevel].Spawns[SelectedSpawn].atType = 0;
+                                    Levels[SelectedLevel].Spawns[SelectedSpawn].aiType = 0;
                                 }
                             }
 
@@ -3333,7 +3333,7 @@ namespace DvS
 
 
                             GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], "Sprite: " + Levels[SelectedLevel].Spawns[SelectedSpawn].EnemySprite.ToString(), new Vector2(20, StartDraw), textColor);
-                            GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], "AI Routine: " + Levels[SelectedLevel].Spawns[SelectedSpawn].atType.ToString("g"), new Vector2(20, StartDraw), textColor);
+                            GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], "AI Routine: " + Levels[SelectedLevel].Spawns[SelectedSpawn].aiType.ToString("g"), new Vector2(20, StartDraw), textColor);
                             GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], "Enemy Weapon: " + Levels[SelectedLevel].Spawns[SelectedSpawn].EnemyWeapon.ToString("g"), new Vector2(20, StartDraw), textColor);
                             GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Editor"], "Dir Align: " + Levels[SelectedLevel].Spawns[SelectedSpawn].AlignWithDirection.ToString(), new Vector2(20, StartDraw), textColor);
 

@@ -274,7 +274,7 @@ namespace DvS
                 CurrentWeapon = EnemyWeapon.GetWeapon(this, origin.EnemyWeapon);
 
                 // The spawn's AI routine takes over once the path runs out (see Update).
-                aiDelegate = AI.AIRoutines[origin.atType];
+                aiDelegate = AI.AIRoutines[origin.aiType];
 
                 DirectionAlign = origin.AlignWithDirection;
 

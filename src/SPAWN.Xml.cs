@@ -65,7 +65,7 @@ namespace DvS
         /// Null by default, unlike the numeric fields.
         /// </summary>
         private string _EnemySprite = null;
-        private int _atType = 0;
+        private int _aiType = 0;
 
         private int _EnemyWeapon = 0;
 
@@ -90,14 +90,11 @@ namespace DvS
             set { _EnemyWeapon = value; }
         }
 
-        /// <summary>
-        /// The XML tag is AITYPE although the property is named atType.
-        /// </summary>
         [XmlElementAttribute("AITYPE")]
-        public int atType
+        public int aiType
         {
-            get { return _atType; }
-            set { _atType = value; }
+            get { return _aiType; }
+            set { _aiType = value; }
         }
 
         [XmlElementAttribute("ENEMYSPRITE")]

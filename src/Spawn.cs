@@ -63,7 +63,7 @@ namespace DvS
         public float totalTime;
 
         //editor stuff.
-        public AIType atType;
+        public AIType aiType;
         public WeaponIndex EnemyWeapon;
 
         public bool AlignWithDirection;
@@ -171,7 +171,7 @@ namespace DvS
 
             this.PathID = spawn.PathID;
 
-            this.atType = spawn.atType;
+            this.aiType = spawn.aiType;
             this.EnemyWeapon = spawn.EnemyWeapon;
         }
 
