@@ -447,7 +447,6 @@ namespace DvS
 
             // If no slot is free, we'll just have to skip it
             int numAvailableIndex = GetAvailableSoundIndex();
-            string s = sound.Name;
             if (numAvailableIndex != -1)
             {
                 // Create an instance, set the properties, and start playback

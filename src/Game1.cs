@@ -186,11 +186,9 @@ namespace DvS
 
         protected override void LoadContent(){
             GraphicsDevice.BlendState = BlendState.AlphaBlend;
-            PresentationParameters pp = GraphicsDevice.PresentationParameters;
             GraphicsDevice.PresentationParameters.BackBufferFormat = SurfaceFormat.Color;
             GameManager._Content = Content;
             GameManager.LoadContent(this);
-            SurfaceFormat format = pp.BackBufferFormat;
             screenHeight = graphics.PreferredBackBufferHeight;
             screenWidth = graphics.PreferredBackBufferWidth;
             spriteBatch = new SpriteBatch(GraphicsDevice);
@@ -482,7 +480,6 @@ namespace DvS
             if (GameManager.State == GameState.InPlay && GameManager.Paused == false){
                 for (int i = 0; i < GameManager.Players.Count; i++) {
                     //Calculate HUD positions for the players
-                    int indexCounter = 0;
                     if (GameManager.Players[i].Active) {
                         // The two selected breaths are OR-combined into one key, and that combined
                         // weapon's cooldown picks the HUD frame: gold when ready, blue otherwise.
@@ -535,7 +532,6 @@ namespace DvS
 						//lives left overlay
                         GameManager._SpriteBatch.DrawString(GameManager._SpriteFonts["Small"], "x" + GameManager.Players[i].lives.ToString(),
                                                             new Vector2(159 + i * 928, 622), Color.White);
-                        indexCounter += 1;
                     }
                 }
             }

@@ -1336,7 +1336,7 @@ namespace DvS
         {
             _Menus["First"].Deactivate();
             // The VideoManager created here is not stored anywhere.
-            VideoManager Test = new VideoManager(_Content, "My Movie", 0, new Vector2(0, 0), new Vector2(300, 200), false);
+            new VideoManager(_Content, "My Movie", 0, new Vector2(0, 0), new Vector2(300, 200), false);
         }
         #endregion
         #region Menu
@@ -1453,7 +1453,6 @@ namespace DvS
         public static void StartGame(int LevelNumber)
         {
             
-            GameTime g = new GameTime(new TimeSpan(0, 0, 0, 0, 0), new TimeSpan(0, 0, 0, 0, 0));
             StartLevel(LevelManager.Levels[LevelNumber]);
         }
 
